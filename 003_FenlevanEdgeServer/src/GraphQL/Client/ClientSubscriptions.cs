@@ -1,0 +1,47 @@
+using System.Runtime.CompilerServices;
+using HotChocolate;
+using HotChocolate.Authorization;
+using HotChocolate.Subscriptions;
+using HotChocolate.Types;
+
+namespace Fenlevan.Edge.Server.GraphQL.Client;
+
+public class ClientStatusEvent
+{
+    public bool IsRegistered { get; set; }
+    public DateTime Timestamp { get; set; }
+}
+
+[ExtendObjectType(OperationTypeNames.Subscription)]
+public class ClientSubscriptions
+{
+    [Subscribe(With = nameof(ClientStatusSubscription))]
+    public ClientStatusEvent OnClientStatusChanged([EventMessage] ClientStatusEvent @event)
+    {
+        return @event;
+    }
+
+    /// <summary>
+    /// Emits one event immediately, then one every 5 seconds until the subscription is cancelled.
+    /// </summary>
+    private static async IAsyncEnumerable<ClientStatusEvent> ClientStatusSubscription(
+        ITopicEventReceiver receiver,
+        [EnumeratorCancellation] CancellationToken cancellationToken = default)
+    {
+        bool isRegistered = false;
+        
+        // The token is checked before each emit, so a cancellation during the delay stops the loop
+        // at the next check.
+        while (!cancellationToken.IsCancellationRequested)
+        {
+            yield return new ClientStatusEvent
+            {
+                IsRegistered = isRegistered,
+                Timestamp = DateTime.UtcNow
+            };
+            
+            isRegistered = !isRegistered; 
+            await Task.Delay(5000);
+        }
+    }
+}
