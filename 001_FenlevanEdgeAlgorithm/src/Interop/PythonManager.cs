@@ -59,7 +59,7 @@ public sealed class PythonManager : IDisposable
 
         // Signal handlers are left to .NET so the hosting service keeps control of Ctrl+C and
         // shutdown signals.
-        PythonEngine.Initialize(initSigs: false, setSigInt: false);
+        PythonEngine.Initialize(initSigs: false);
 
         // The search path can only be changed while holding the GIL, and it must be in place
         // before any module import.

@@ -37,7 +37,7 @@ public class DefaultPoseEstimator : IPoseEstimator
     )
     {
         long startTime = Stopwatch.GetTimestamp();
-        var matches = _featureMatcher.FindGoodMatches(imageFeatures, scoreThreshold: 0.85f, ratioThreshold: 1.2f);
+        var matches = _featureMatcher.FindGoodMatches(imageFeatures, acceptableDistance: 0.85f, ratioThreshold: 1.2f);
 
         // Fewer than five matches returns null without calling the solver.
         if (matches.Matches.Count < 5)
@@ -53,15 +53,15 @@ public class DefaultPoseEstimator : IPoseEstimator
         pnpResult = _solver.SolvePnPRansac(
             objectPoints: worldMatches,
             imagePoints: imageMatches,
-            K: intrinsics.K,
+            cameraMatrix: intrinsics.K,
             distCoeffs: intrinsics.DistortionFactor,
             useExtrinsicGuess: currentTranslation.HasValue && currentRotation.HasValue,
-            prevT: currentTranslation,
-            prevR: currentRotation,
-            iters: 500,
-            reprojErr: 12.0f,
+            initialTranslation: currentTranslation,
+            initialRotation: currentRotation,
+            iterationsCount: 500,
+            reprojectionError: 12.0f,
             confidence: 0.99,
-            flag: 1);
+            flags: 1);
 
         // RANSAC can keep fewer inliers than matches, and fewer than four gives null.
         if (pnpResult == null || pnpResult.Inliers.Count < 4)

@@ -5,7 +5,7 @@ public class PointProjectionResult
     /// <summary>
     /// Starts empty, so it is never null even when Success is false.
     /// </summary>
-    public List<(double, double)> ImagePoints { get; } = [];
+    public List<(double u, double v)> ImagePoints { get; } = [];
     public double[,] Jacobian { get; set; }
     public bool Success { get; set; }
 }

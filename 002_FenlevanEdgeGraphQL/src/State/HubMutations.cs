@@ -73,7 +73,7 @@ namespace Fenlevan.Edge.GraphQL.State
 
         public virtual bool Equals(ResultOfHubRegistrationResultData? other)
         {
-            return this == other || (other is not null
+            return ReferenceEquals(this, other) || (other is not null
                 && EqualityContract == other.EqualityContract
                 && global::System.Collections.Generic.EqualityComparer<string>.Default.Equals(this.__typename, other.__typename)
                 && global::System.Collections.Generic.EqualityComparer<HubRegistrationResultData?>.Default.Equals(this.Value, other.Value)
@@ -150,7 +150,7 @@ namespace Fenlevan.Edge.GraphQL.State
 
         public virtual bool Equals(HubRegistrationResultData? other)
         {
-            return this == other || (other is not null
+            return ReferenceEquals(this, other) || (other is not null
                 && EqualityContract == other.EqualityContract
                 && global::System.Collections.Generic.EqualityComparer<string>.Default.Equals(this.__typename, other.__typename)
                 && global::System.Collections.Generic.EqualityComparer<string?>.Default.Equals(this.ClientId, other.ClientId)
@@ -227,7 +227,7 @@ namespace Fenlevan.Edge.GraphQL.State
 
         public virtual bool Equals(ErrorData? other)
         {
-            return this == other || (other is not null
+            return ReferenceEquals(this, other) || (other is not null
                 && EqualityContract == other.EqualityContract
                 && global::System.Collections.Generic.EqualityComparer<string>.Default.Equals(this.__typename, other.__typename)
                 && global::System.Collections.Generic.EqualityComparer<string?>.Default.Equals(this.Code, other.Code)

@@ -64,7 +64,7 @@ namespace Fenlevan.Edge.GraphQL.State
 
         public virtual bool Equals(ResultData? other)
         {
-            return this == other || (other is not null
+            return ReferenceEquals(this, other) || (other is not null
                 && EqualityContract == other.EqualityContract
                 && global::System.Collections.Generic.EqualityComparer<string>.Default.Equals(this.__typename, other.__typename)
                 && global::System.Collections.Generic.EqualityComparer<global::System.Collections.Generic.IReadOnlyList<ErrorData>?>.Default.Equals(this.Errors, other.Errors));
@@ -140,7 +140,7 @@ namespace Fenlevan.Edge.GraphQL.State
 
         public virtual bool Equals(SitesConnectionData? other)
         {
-            return this == other || (other is not null
+            return ReferenceEquals(this, other) || (other is not null
                 && EqualityContract == other.EqualityContract
                 && global::System.Collections.Generic.EqualityComparer<string>.Default.Equals(this.__typename, other.__typename)
                 && global::System.Collections.Generic.EqualityComparer<global::System.Collections.Generic.IReadOnlyList<SiteData>?>.Default.Equals(this.Nodes, other.Nodes)

@@ -1,3 +1,4 @@
+#if false // the same three interfaces are declared in State/Fenlevan.Edge.GraphQL.Data.cs
 namespace Fenlevan.Edge.GraphQL.State
 {
     /// <summary>
@@ -62,6 +63,7 @@ namespace Fenlevan.Edge.GraphQL.State
         bool IsCamerasSet { get; }
     }
 }
+#endif
 
 namespace Fenlevan.Edge.GraphQL
 {

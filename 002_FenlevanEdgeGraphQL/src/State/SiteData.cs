@@ -204,7 +204,7 @@ public record AssetBundleData
     public AssetBundleData(
         global::System.String __typename,
         global::System.Guid? id = null,
-        global::Fenlevan.Edge.GraphQL.State.AssetBundleType? type = null,
+        global::Fenlevan.Edge.GraphQL.AssetBundleType? type = null,
         global::Fenlevan.Edge.GraphQL.State.StorageObjectData bundle = null,
         global::System.String name = null,
         global::Fenlevan.Edge.GraphQL.State.StorageObjectData thumbnail = null)
@@ -238,7 +238,7 @@ public record AssetBundleData
     }
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "15.1.4.0")]
-    public global::Fenlevan.Edge.GraphQL.State.AssetBundleType? Type
+    public global::Fenlevan.Edge.GraphQL.AssetBundleType? Type
     {
         get => _Type;
         init => _Type = value;
@@ -315,7 +315,7 @@ public record AssetBundleData
         hashCode = (hashCode * -1521134295) + global::System.Collections.Generic.EqualityComparer<global::System.Guid?>.Default.GetHashCode(_Id);
         // The two StorageObjectData fields are hashed by value, so changing any nested field such
         // as Url changes this hash too.
-        hashCode = (hashCode * -1521134295) + global::System.Collections.Generic.EqualityComparer<global::System.Nullable<global::Fenlevan.Edge.GraphQL.State.AssetBundleType>>.Default.GetHashCode(_Type);
+        hashCode = (hashCode * -1521134295) + global::System.Collections.Generic.EqualityComparer<global::System.Nullable<global::Fenlevan.Edge.GraphQL.AssetBundleType>>.Default.GetHashCode(_Type);
         hashCode = (hashCode * -1521134295) + global::System.Collections.Generic.EqualityComparer<global::Fenlevan.Edge.GraphQL.State.StorageObjectData>.Default.GetHashCode(_Bundle);
         hashCode = (hashCode * -1521134295) + global::System.Collections.Generic.EqualityComparer<global::System.String>.Default.GetHashCode(_Name);
         hashCode = (hashCode * -1521134295) + global::System.Collections.Generic.EqualityComparer<global::Fenlevan.Edge.GraphQL.State.StorageObjectData>.Default.GetHashCode(_Thumbnail);
@@ -333,7 +333,7 @@ public record AssetBundleData
                 && EqualityContract == other.EqualityContract
                 && global::System.Collections.Generic.EqualityComparer<global::System.String>.Default.Equals(_Typename, other._Typename)
                 && global::System.Collections.Generic.EqualityComparer<global::System.Guid?>.Default.Equals(_Id, other._Id)
-                && global::System.Collections.Generic.EqualityComparer<global::System.Nullable<global::Fenlevan.Edge.GraphQL.State.AssetBundleType>>.Default.Equals(_Type, other._Type)
+                && global::System.Collections.Generic.EqualityComparer<global::System.Nullable<global::Fenlevan.Edge.GraphQL.AssetBundleType>>.Default.Equals(_Type, other._Type)
                 && global::System.Collections.Generic.EqualityComparer<global::Fenlevan.Edge.GraphQL.State.StorageObjectData>.Default.Equals(_Bundle, other._Bundle)
                 && global::System.Collections.Generic.EqualityComparer<global::System.String>.Default.Equals(_Name, other._Name)
                 && global::System.Collections.Generic.EqualityComparer<global::Fenlevan.Edge.GraphQL.State.StorageObjectData>.Default.Equals(_Thumbnail, other._Thumbnail));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Fenlevan.Edge.Server.DBus.Login;
 using Tmds.DBus.Protocol;
 
 namespace Fenlevan.Edge.Server.DBus

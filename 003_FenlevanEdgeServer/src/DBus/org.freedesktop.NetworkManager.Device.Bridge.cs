@@ -2,6 +2,7 @@ using System;
 using System.Buffers;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Fenlevan.Edge.Server.DBus.Login;
 using Tmds.DBus.Protocol;
 
 namespace Fenlevan.Edge.Server.DBus
@@ -27,7 +28,7 @@ namespace Fenlevan.Edge.Server.DBus
             // Properties missing from the dictionary keep their defaults, so a change signal
             // carries meaningful values only for names in changedList.
             var props = new BridgeProperties();
-            var headers = reader.ReadArrayStart(DBusType.Dictionary);
+            var headers = reader.ReadArrayStart(DBusType.Struct);
             while(reader.HasNext(headers))
             {
                 var key = reader.ReadString();

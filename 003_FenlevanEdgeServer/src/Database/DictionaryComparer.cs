@@ -15,7 +15,7 @@ public class DictionaryComparer : ValueComparer<IDictionary<string, object>?>
         return (left, right) =>
             (left == null && right == null) ||
             (left != null && right != null && left.Count == right.Count &&
-             left.All(lKv => right.ContainsKey(lKv.Key) && Equals(lKv.Value, right[lKv.Key])));
+             left.All(lKv => right.ContainsKey(lKv.Key) && object.Equals(lKv.Value, right[lKv.Key])));
     }
 
     private static Expression<Func<IDictionary<string, object>, int>> CreateHashCodeExpression()

@@ -46,7 +46,7 @@ public static class CameraStreamEndpoint
             }
 
             // Load font path
-            var fontPath = Path.Combine(AppContext.BaseDirectory, "Resources", "Fonts", "Orbitron-Bold.ttf");
+            var fontPath = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", "Fonts", "Orbitron-Bold.ttf");
 
             // Set MJPEG stream headers
             context.Response.ContentType = "multipart/x-mixed-replace; boundary=frame";
@@ -91,9 +91,6 @@ public static class CameraStreamEndpoint
                         cameraWidth = item.Data.Resolution.width;
                         cameraHeight = item.Data.Resolution.height;
 
-                        await context.Response.WriteAsync("--frame\r\n", cancellationToken);
-                        await context.Response.WriteAsync("Content-Type: image/jpeg\r\n\r\n", cancellationToken);
-
                         // Initialize or reuse image
                         if (image == null || image.Width != cameraWidth || image.Height != cameraHeight)
                         {
@@ -112,6 +109,9 @@ public static class CameraStreamEndpoint
                             Console.WriteLine($"Frame buffer too small: got {item.Data.LeftImage.Length}, expected {bufferSize}");
                             continue;
                         }
+
+                        await context.Response.WriteAsync("--frame\r\n", cancellationToken);
+                        await context.Response.WriteAsync("Content-Type: image/jpeg\r\n\r\n", cancellationToken);
 
                         var pixelMemoryGroup = image.GetPixelMemoryGroup();
                         // ImageSharp may split a large image across several buffers. The source is
@@ -146,7 +146,7 @@ public static class CameraStreamEndpoint
                         var alertOverlay = Color.FromRgba(255, 0, 0, 100);
                         foreach (var obj in item.Data.DetectedObjects)
                         {
-                            if (obj.Type != ObjectDetectionType.PEDESTRIAN) continue;
+                            if (obj.Type != sl.OBJECT_CLASS.PERSON) continue;
                             // Pedestrians with a NaN or infinite distance get no box and cannot
                             // trigger the alert.
                             if (float.IsFinite(obj.Distance))

@@ -14,4 +14,20 @@ internal static class NumberExtensions
     /// </summary>
     public static float Bin(this float value, float bucketSize)
         => (float)(Math.Floor(value / bucketSize) * bucketSize);
+
+    /// <summary>
+    /// The middle sample, or the mean of the two middle ones for an even count.
+    /// </summary>
+    public static float Median(this IEnumerable<float> values)
+    {
+        var sorted = values.Order().ToArray();
+        int middle = sorted.Length / 2;
+        return sorted.Length % 2 == 1 ? sorted[middle] : (sorted[middle - 1] + sorted[middle]) / 2f;
+    }
+
+    /// <summary>
+    /// Rotation about Y, the yaw axis of Quaternion.CreateFromYawPitchRoll.
+    /// </summary>
+    public static float GetYawRadians(this System.Numerics.Quaternion q)
+        => MathF.Atan2(2f * (q.W * q.Y + q.X * q.Z), 1f - 2f * (q.X * q.X + q.Y * q.Y));
 }

@@ -4,7 +4,6 @@ using HotChocolate.AspNetCore;
 using HotChocolate.CostAnalysis;
 using HotChocolate.CostAnalysis.Types;
 using HotChocolate.Data;
-using HotChocolate.Exceptions;
 using HotChocolate.Execution;
 using HotChocolate.Execution.Configuration;
 using HotChocolate.Subscriptions;

@@ -235,7 +235,7 @@ public class PositioningCameraInstance : CameraInstance
                                 {
                                     Distance = objectData.position.Z,
                                     Confidence = objectData.confidence,
-                                    WorldPosition = _voModule!.Translation + objectData.position,
+                                    WorldPosition = _voModule!.Translation + Vector3.Transform(objectData.position, _voModule.Rotation),
                                     Type = objectData.label,
                                     BoundingBox = objectData.boundingBox2D.Select(b => new Vector2(b.X * widthScale, b.Y * heightScale)).ToArray(),
                                 };
@@ -314,9 +314,9 @@ public class PositioningCameraInstance : CameraInstance
         var correctedRotation = relativeTransform * previousLocalizedPosition.Rotation;
 
         // 6. Apply the relative translation to the known localized translation.
-        // The delta is rotated by the *relative transform* to account for any turns
-        // that happened between the unlocalized poses.
-        var correctedTranslation = previousLocalizedPosition.Translation + Vector3.Transform(localTranslationDelta, relativeTransform);
+        // The delta, local to the old pose, is rotated by the old localized rotation
+        // into the localized frame.
+        var correctedTranslation = previousLocalizedPosition.Translation + Vector3.Transform(localTranslationDelta, previousLocalizedPosition.Rotation);
         
         return new Position(CoordinateSystem.RightHandedYDown, correctedTranslation, correctedRotation);
     }

@@ -4,7 +4,6 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Fenlevan.Edge.Server.Database;
-using Fenlevan.Edge.Server.Modules.Events;
 
 #nullable disable
 

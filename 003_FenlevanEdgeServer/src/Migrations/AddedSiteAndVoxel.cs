@@ -26,8 +26,8 @@ namespace Fenlevan.Edge.Server.Migrations
                 columns: table => new
                 {
                     Id = table.Column<Guid>(type: "TEXT", nullable: false),
-                    Url = table.Column<string>(type: "TEXT", nullable: false),
-                    ETag = table.Column<string>(type: "TEXT", nullable: true)
+                    Bundle_Url = table.Column<string>(type: "TEXT", nullable: false),
+                    Bundle_ETag = table.Column<string>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
                 {

@@ -7,7 +7,6 @@ using Fenlevan.Edge.Server.Extensions;
 using Fenlevan.Edge.Server.Hardware;
 using Fenlevan.Edge.Server.Hardware.Models;
 using Fenlevan.Edge.Server.Helpers;
-using Fenlevan.Edge.Server.Hubs;
 using Fenlevan.Edge.Server.Modules;
 using Fenlevan.Edge.Server.Options;
 using Fenlevan.Edge.Server.StateManagement.Models;
@@ -209,7 +208,7 @@ public partial class AppStateManager(
     private void PersonAlert(List<DetectedObject> objects)
     {
         var personWithAlert = objects
-            .Where(o => o.Type == DetectObjectType.Person
+            .Where(o => o.Type == sl.OBJECT_CLASS.PERSON
                 && o.Distance <= _featureFlags.BeepConfig.Far)
             .OrderBy(o => o.Distance)
             .FirstOrDefault();
@@ -257,7 +256,7 @@ public partial class AppStateManager(
     {
         LogIdleStateChanged(state);
 
-        if (state == VehicleMotionState.StartingIdle)
+        if (state == VehicleMotionState.Static)
         {
             await _eventState.IdleStarted();
         }
@@ -321,7 +320,7 @@ public partial class AppStateManager(
                 Rotation = _appState.VehicleRotation,
             };
 
-            return _eventSender.SendAsync(nameof(StatusHub.VehicleStatus), status);
+            return _eventSender.SendAsync(VehicleStatus.TOPIC, status);
         }
 
         return ValueTask.CompletedTask;

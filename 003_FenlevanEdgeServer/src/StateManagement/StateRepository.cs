@@ -81,7 +81,7 @@ public class StateRepository : IAppState, IStateChanger
     {
 
         DirectoryInfo directory = FileSystemHelper.GetAppDataDirectory();
-        var path = Path.Combine(directory.FullName, "appstate.json");
+        var path = System.IO.Path.Combine(directory.FullName, "appstate.json");
 
         return new FileInfo(path);
     }

@@ -27,7 +27,7 @@ public class DepthSegmentation : PythonModuleBase, IDepthSegmentation
         _initialized = true;
     }
 
-    public (float max_depth, int[,] edge_image, bool[,] closed_area_image) ProcessFrame(float[] depthMap, byte[] imageBytes, int width, int height, int channels)
+    public (float alertDistance, int[,] labels, bool[,] fullBlockers) ProcessFrame(float[] depthMap, byte[] imageBytes, int width, int height, int channels)
     {
         if (!_initialized)
         {

@@ -65,7 +65,7 @@ public class FeatureExtractor : PythonModuleBase, IFeatureExtractor
             _ctypes = registry.Get("ctypes");
 
             _c_float_p = _ctypes.POINTER(_ctypes.c_float);
-            var builtins = registry.Get("builtins");
+            dynamic builtins = registry.Get("builtins");
             _pyTuple = builtins.tuple;
             _traceback = registry.Get("traceback");
             _np_ctypeslib = _np.ctypeslib;

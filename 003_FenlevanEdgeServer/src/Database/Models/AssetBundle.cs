@@ -9,7 +9,7 @@ namespace Fenlevan.Edge.Server.Database.Models;
 public class AssetBundle : IEquatable<AssetBundle>
 {
     public Guid Id { get; set; }
-    public StorageObject? Bundle { get; set; }
+    public StorageObject Bundle { get; set; }
 
     /// <summary>
     /// Check if asset bundle is downloaded
@@ -27,7 +27,7 @@ public class AssetBundle : IEquatable<AssetBundle>
     /// Path where asset bundle is stored.
     /// </summary>
     [GraphQLIgnore]
-    public FileInfo BundleFile => new(Path.Combine(GetDirectory(), Bundle!.FileName("bundle_")));
+    public FileInfo BundleFile => new(System.IO.Path.Combine(GetDirectory(), Bundle!.FileName("bundle_")));
 
     /// <summary>
     /// Constructor for AssetBundle.

@@ -3,7 +3,7 @@ namespace Fenlevan.Edge.Server.Database.Models;
 public class Site
 {
     public Guid Id { get; set; }
-    public string? Name { get; set; }
+    public string Name { get; set; }
     public bool Selected { get; set; }
     public Guid? AssetBundleId { get; set; }
     public AssetBundle? AssetBundle { get; set; }

@@ -6,8 +6,8 @@ public class VehicleTelemetry : ISessionPosition
 {
     public Guid Id { get; set; }
     public Guid CameraSessionId { get; set; }
-    public string DriverUsername { get; set; }
-    public string AssetId { get; set; }
+    public string? DriverUsername { get; set; }
+    public string? AssetId { get; set; }
     public bool HasLoad { get; set; }
     public bool Localized { get; set; }
     public DateTime Timestamp { get; set; }
@@ -17,7 +17,7 @@ public class VehicleTelemetry : ISessionPosition
 
     public float? AmbientAirPressure { get; set; }
 
-    public Vector3 MagneticField { get; set; }
+    public Vector3? MagneticField { get; set; }
 
     public float? MagneticHeading { get; set; }
 
@@ -26,8 +26,8 @@ public class VehicleTelemetry : ISessionPosition
     public int HeadingState { get; set; }
 
     public float? Temperature { get; set; }
-    public Vector3 AngularVelocity { get; set; }
-    public Vector3 LinearAcceleration { get; set; }
+    public Vector3? AngularVelocity { get; set; }
+    public Vector3? LinearAcceleration { get; set; }
 
     public int MotionState { get; set; }
 

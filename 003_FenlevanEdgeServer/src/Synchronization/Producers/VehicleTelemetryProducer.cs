@@ -84,7 +84,7 @@ namespace Fenlevan.Edge.Server.Synchronization.Producers
             if ((position.Translation - LastTelemetryPosition.Translation).LengthSquared() > TRANSLATION_THRESHOLD_SQ)
                 return true;
 
-            if (Quaternion.Dot(position.Rotation, LastTelemetryPosition.Rotation) < DOT_MIN)
+            if (Math.Abs(Quaternion.Dot(position.Rotation, LastTelemetryPosition.Rotation)) < DOT_MIN)
                 return true;
 
             return false;

@@ -29,7 +29,7 @@ public class WirelessNetwork
     /// <summary>
     /// WEP counts as not secure, just like an open network.
     /// </summary>
-    public bool Secure => this.SecurityType is not WirelessNetworkSecurityType.NONE and not WirelessNetworkSecurityType.WEP;
+    public bool Secure => this.SecurityType is not WirelessNetworkSecurityType.NONE and not WirelessNetworkSecurityType.STATIC_WEP and not WirelessNetworkSecurityType.DYNAMIC_WEP;
 
     /// <summary>
     /// Recomputed on every add, so it always holds the strongest member.

@@ -1,0 +1,40 @@
+using System.Net.Http.Json;
+using System.Text.Json;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+
+namespace Fenlevan.Edge.Tests;
+
+/// <summary>
+/// The program as Main joins it, on a fresh SQLite file.
+/// </summary>
+public class ServerFactory : WebApplicationFactory<Fenlevan.Edge.Server.Program>
+{
+    public string DatabaseFile { get; } = Path.Combine(Path.GetTempPath(), $"fenlevan-test-{Guid.NewGuid():N}.db");
+
+    public Dictionary<string, string?> Settings { get; } = new();
+
+    protected override void ConfigureWebHost(IWebHostBuilder builder)
+    {
+        builder.UseSetting("ConnectionStrings:Database", $"Data Source={DatabaseFile}");
+        foreach (var (key, value) in Settings)
+        {
+            builder.UseSetting(key, value);
+        }
+    }
+
+    public async Task<JsonElement> GraphQLAsync(string query, object? variables = null)
+    {
+        var response = await CreateClient().PostAsJsonAsync("/api/graphql", new { query, variables });
+        return await response.Content.ReadFromJsonAsync<JsonElement>();
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        base.Dispose(disposing);
+        foreach (var file in new[] { DatabaseFile, DatabaseFile + "-wal", DatabaseFile + "-shm" })
+        {
+            File.Delete(file);
+        }
+    }
+}

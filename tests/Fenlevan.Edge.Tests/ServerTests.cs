@@ -1,0 +1,47 @@
+using System.Net;
+using Fenlevan.Edge.Server.Database;
+using Fenlevan.Edge.Server.Database.Models;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace Fenlevan.Edge.Tests;
+
+public class ServerTests
+{
+    [Fact]
+    public async Task StartMigratesAFreshFileAndAnswersAppVersion()
+    {
+        using var factory = new ServerFactory();
+        var result = await factory.GraphQLAsync("{ appVersion }");
+        Assert.False(string.IsNullOrEmpty(result.GetProperty("data").GetProperty("appVersion").GetString()));
+
+        using var scope = factory.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        Assert.Empty(await context.Database.GetPendingMigrationsAsync());
+        Assert.False(context.Database.HasPendingModelChanges());
+        Assert.Empty(await context.VehicleTypes.ToListAsync());
+        Assert.Empty(await context.VehicleTelemetry.ToListAsync());
+        Assert.Empty(await context.VehicleEvents.ToListAsync());
+        Assert.Empty(await context.VehicleEventCorrelations.ToListAsync());
+        Assert.Empty(await context.Sites.ToListAsync());
+        Assert.Empty(await context.VoxelMaps.ToListAsync());
+        Assert.Empty(await context.VoxelMapFeatures.ToListAsync());
+        Assert.Empty(await context.Users.ToListAsync());
+        Assert.Empty(await context.LocalizationSessions.ToListAsync());
+
+        // The bundle columns the site migration creates are the ones the model reads.
+        var bundle = new AssetBundle(Guid.NewGuid(), "http://127.0.0.1/bundle", "application/octet-stream", "v1");
+        context.AssetBundles.Add(bundle);
+        await context.SaveChangesAsync();
+        context.ChangeTracker.Clear();
+        Assert.Equal("v1", (await context.AssetBundles.SingleAsync()).Bundle.ETag);
+    }
+
+    [Fact]
+    public async Task AssetBundleWithoutRegistrationFails()
+    {
+        using var factory = new ServerFactory();
+        var response = await factory.CreateClient().GetAsync("/api/assetbundles/vehicle/bundle");
+        Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+    }
+}
