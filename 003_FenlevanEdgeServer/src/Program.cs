@@ -16,6 +16,14 @@ using Fenlevan.Edge.Server.Endpoints;
 using Fenlevan.Edge.Server.Extensions;
 using Fenlevan.Edge.Server.GraphQL;
 using Fenlevan.Edge.Server.Options;
+using Fenlevan.Edge.Algorithm;
+using Fenlevan.Edge.Algorithm.Interop;
+using Fenlevan.Edge.Server.Hardware;
+using Fenlevan.Edge.Server.Modules;
+using Fenlevan.Edge.Server.Modules.Tracking;
+using Fenlevan.Edge.Server.StateManagement;
+using Fenlevan.Edge.Server.Synchronization.Producers;
+using Fenlevan.Edge.Server.Synchronization.Transports;
 using FluentValidation;
 
 namespace Fenlevan.Edge.Server;
@@ -41,11 +49,36 @@ public class Program
         builder.Services.AddSingleton<IValidator<AuthenticationOptions>, AuthenticationOptionsValidator>();
         builder.Services.AddOptions<AuthenticationOptions>().BindConfiguration(AuthenticationOptions.SectionName).ValidateFluently().ValidateOnStart();
 
+        builder.Services.AddHttpClient("HttpClient");
+        builder.Services.AddHttpClient("GraphQLClient", (services, client) =>
+            client.BaseAddress = new Uri(services.GetRequiredService<IConfiguration>()["GraphQLClient:Endpoint"]!));
+        builder.Services.AddGraphQLClient();
+        builder.Services.AddEdgeAlgorithm();
+
         builder.AddDatabase();
+        builder.AddStateManagement();
         builder.AddAuthorizationServices();
         builder.AddGraphQLServer();
 
+        builder.Services.AddSingleton<CameraPool>();
+        builder.Services.AddHostedService(sp => sp.GetRequiredService<CameraPool>());
+        builder.Services.AddSingleton<EventQueue>();
+        builder.Services.AddHostedService(sp => sp.GetRequiredService<EventQueue>());
+        builder.Services.AddSingleton<VehicleEventState>();
+        builder.Services.AddSingleton<VehicleTelemetryProducer>();
+        builder.Services.AddSingleton<IdleStateManager>();
+        builder.Services.AddSingleton<IClientCredentialStore, FileClientCredentialStore>();
+        builder.Services.AddSingleton<ClientCredentialsTokenManager>();
+        builder.Services.AddHostedService<VehicleEventTransmitter>();
+        builder.Services.AddHostedService<VehicleTelemetryTransmitter>();
+        builder.Services.AddSingleton<VoxelFeatureManager>();
+        builder.Services.AddHostedService(sp => sp.GetRequiredService<VoxelFeatureManager>());
+        builder.Services.AddScoped<SiteService>();
+
         var app = builder.Build();
+
+        // Once, before anything resolves a Python-backed service.
+        app.Services.GetRequiredService<PythonManager>().Initialize();
 
         foreach (var startup in app.Services.GetServices<IApplicationStartup>().OrderBy(x => x.Order))
         {
@@ -55,6 +88,8 @@ public class Program
         app.UseWebSockets();
         app.MapGraphQLEndpoints();
         app.MapAssetBundleEndpoints();
+        app.MapHealthCheckEndpoint();
+        app.MapCameraStreamEndpoints();
 
         await app.RunAsync();
 

@@ -5,16 +5,17 @@ using StrawberryShake.Transport;
 
 namespace StrawberryShake;
 
-public enum OperationKind { Query, Mutation, Subscription }
+public enum OperationKind { Query, Mutation }
 
 public enum RequestStrategy { Default }
 
 public enum ExecutionStrategy { NetworkOnly }
 
-public sealed class DocumentHash(string algorithm, string value)
+public sealed class DocumentHash
 {
-    public string Algorithm { get; } = algorithm;
-    public string Value { get; } = value;
+    public DocumentHash(string algorithm, string value) => Value = value;
+
+    public string Value { get; }
 }
 
 public interface IDocument
@@ -26,11 +27,11 @@ public interface IDocument
 
 public sealed class OperationRequest
 {
+    // The id (the document hash) is not sent: the hub gets the full query text every time.
     public OperationRequest(string? id, string name, IDocument document, IReadOnlyDictionary<string, object?>? variables = null,
         object? files = null, RequestStrategy strategy = RequestStrategy.Default)
-        => (Id, Name, Document, Variables) = (id, name, document, variables ?? new Dictionary<string, object?>());
+        => (Name, Document, Variables) = (name, document, variables ?? new Dictionary<string, object?>());
 
-    public string? Id { get; }
     public string Name { get; }
     public IDocument Document { get; }
     public IReadOnlyDictionary<string, object?> Variables { get; }
@@ -144,13 +145,33 @@ public class StorelessOperationExecutor<TData, TResult> : IOperationExecutor<TRe
         public IDisposable Subscribe(IObserver<IOperationResult<TResult>> observer)
         {
             var cts = new CancellationTokenSource();
+            var token = cts.Token;
             _ = Task.Run(async () =>
             {
-                try { observer.OnNext(await execute(cts.Token).ConfigureAwait(false)); observer.OnCompleted(); }
-                catch (Exception ex) { observer.OnError(ex); }
+                try
+                {
+                    var result = await execute(token).ConfigureAwait(false);
+                    if (!token.IsCancellationRequested)
+                    {
+                        observer.OnNext(result);
+                        observer.OnCompleted();
+                    }
+                }
+                catch (Exception ex) when (!token.IsCancellationRequested)
+                {
+                    observer.OnError(ex);
+                }
+                catch (OperationCanceledException)
+                {
+                }
             });
-            return cts;
+            return new Unsubscriber(cts);
         }
+    }
+
+    private sealed class Unsubscriber(CancellationTokenSource cts) : IDisposable
+    {
+        public void Dispose() => cts.Cancel();
     }
 }
 
@@ -163,17 +184,11 @@ public interface IStoreAccessor
     IOperationResultDataFactory GetOperationResultDataFactory(Type resultType);
 }
 
-public interface IClientBuilder<T> where T : IStoreAccessor
-{
-    string ClientName { get; }
-    IServiceCollection Services { get; }
-    IServiceCollection ClientServices { get; }
-}
+public interface IClientBuilder<T> where T : IStoreAccessor;
 
-public class ClientBuilder<T>(string clientName, IServiceCollection services, IServiceCollection clientServices) : IClientBuilder<T>
-    where T : IStoreAccessor
+public class ClientBuilder<T> : IClientBuilder<T> where T : IStoreAccessor
 {
-    public string ClientName { get; } = clientName;
-    public IServiceCollection Services { get; } = services;
-    public IServiceCollection ClientServices { get; } = clientServices;
+    public ClientBuilder(string clientName, IServiceCollection services, IServiceCollection clientServices)
+    {
+    }
 }

@@ -69,7 +69,7 @@ namespace StrawberryShake.Json
             JsonValueKind.Object => value.EnumerateObject().ToDictionary(p => p.Name, p => ToObject(p.Value)),
             JsonValueKind.Array => value.EnumerateArray().Select(ToObject).ToList(),
             JsonValueKind.String => value.GetString(),
-            JsonValueKind.Number => value.TryGetInt64(out var l) ? l : value.GetDouble(),
+            JsonValueKind.Number => value.TryGetInt64(out var l) ? (object)l : value.GetDouble(),
             JsonValueKind.True => true,
             JsonValueKind.False => false,
             _ => null

@@ -193,6 +193,5 @@ public class TimeSpanSerializer() : ScalarSerializer<string, TimeSpan>("TimeSpan
 public class JsonSerializer() : ScalarSerializer<JsonElement, JsonElement>("Any")
 {
     public override JsonElement Parse(JsonElement serializedValue) => serializedValue.Clone();
-    protected override object Serialize(object runtimeValue)
-        => runtimeValue as JsonElement? ?? System.Text.Json.JsonSerializer.SerializeToElement(runtimeValue);
+    protected override object Serialize(object runtimeValue) => (JsonElement)runtimeValue;
 }

@@ -114,6 +114,8 @@ public sealed class PythonManager : IDisposable
                 if (Environment.CurrentManagedThreadId == InitThreadId)
                 {
                     PythonEngine.EndAllowThreads(MainPythonThreadState);
+                    // Holding the GIL again, this thread must shut the runtime down or the process never exits.
+                    PythonEngine.Shutdown();
                 }
 
                 // Setting to 0 prevents some finalizers from double-freeing if PyNet tries to touch it

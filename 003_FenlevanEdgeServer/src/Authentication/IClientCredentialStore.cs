@@ -8,6 +8,6 @@ using System.Threading.Tasks;
 /// </summary>
 public interface IClientCredentialStore
 {
-    ValueTask<ClientCredentials> GetClientCredentialsAsync();
+    ValueTask<ClientCredentials?> GetClientCredentialsAsync();
     Task SetClientCredentialsAsync(ClientCredentials credentials);
 }

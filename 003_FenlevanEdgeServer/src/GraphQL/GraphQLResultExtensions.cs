@@ -15,7 +15,7 @@ namespace Fenlevan.Edge.Server.GraphQL;
 
 public static class GraphQLResultExtensions
 {
-    public static void ThrowIfRemoteGraphQLErrors(this IOperationResult result)
+    public static void ThrowIfRemoteGraphQLErrors(this StrawberryShake.IOperationResult result)
     {
         if (result.Errors?.Count > 0)
         {

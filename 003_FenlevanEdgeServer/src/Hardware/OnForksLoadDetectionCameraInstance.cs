@@ -120,7 +120,7 @@ public class OnForksLoadDetectionCameraInstance : CameraInstance
 
                 // The world-point buffer is kept across frames through the ref argument and freed
                 // only once, in the finally block.
-                err = frameData.PopulateWorldPoint(Zed, ref pointsMat, Skew, createRoiMask: false);
+                err = frameData.PopulateWorldPoint(Zed, ref pointsMat, Skew, shouldRotate: false);
 
                 if (err != ERROR_CODE.SUCCESS)
                 {

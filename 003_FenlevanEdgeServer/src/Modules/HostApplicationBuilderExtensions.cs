@@ -33,6 +33,7 @@ internal static class HostApplicationBuilderExtensions
         // services inject, not a second copy.
         builder.Services.AddHostedService(sp => sp.GetRequiredService<CameraMappingEngine>());
 
+        builder.Services.AddOptions<RfidOptions>().BindConfiguration(RfidOptions.SECTION_NAME);
         // Transient, so each resolution creates a separate reader.
         builder.Services.AddTransient<IRfidReader, YanzeoRfidReader>();
         builder.Services.AddSingleton<RfidReaderFactory>();

@@ -3,6 +3,7 @@ using HotChocolate;
 using HotChocolate.Authorization;
 using HotChocolate.Subscriptions;
 using HotChocolate.Types;
+using Fenlevan.Edge.Server.Authentication;
 
 namespace Fenlevan.Edge.Server.GraphQL.Client;
 
@@ -26,22 +27,20 @@ public class ClientSubscriptions
     /// </summary>
     private static async IAsyncEnumerable<ClientStatusEvent> ClientStatusSubscription(
         ITopicEventReceiver receiver,
+        [Service] IClientCredentialStore credentialStore,
         [EnumeratorCancellation] CancellationToken cancellationToken = default)
     {
-        bool isRegistered = false;
-        
         // The token is checked before each emit, so a cancellation during the delay stops the loop
         // at the next check.
         while (!cancellationToken.IsCancellationRequested)
         {
             yield return new ClientStatusEvent
             {
-                IsRegistered = isRegistered,
+                IsRegistered = await credentialStore.GetClientCredentialsAsync() is not null,
                 Timestamp = DateTime.UtcNow
             };
             
-            isRegistered = !isRegistered; 
-            await Task.Delay(5000);
+            await Task.Delay(5000, cancellationToken).ConfigureAwait(ConfigureAwaitOptions.SuppressThrowing);
         }
     }
 }

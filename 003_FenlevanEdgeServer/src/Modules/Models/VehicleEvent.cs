@@ -35,8 +35,8 @@ public class VehicleEvent : ISessionPosition
             // (x,y,z) to (x,-z,y)
             (var vec3, var quat) = Spatial.Position.ConvertToCoordinateSystem(
                 Translation, Rotation, 
-                inputCoordinateSystem: CoordinateSystem.RightHandedYDown, 
-                outputCoordinateSystem: CoordinateSystem.RightHandedZUp);
+                sourceSystem: CoordinateSystem.RightHandedYDown, 
+                targetSystem: CoordinateSystem.RightHandedZUp);
 
             translation = vec3;
             rotation = quat;

@@ -342,7 +342,7 @@ public class VoxelFeatureManager(
 						var r = Position.ConvertToCoordinateSystem(
 							new System.Numerics.Vector3((float)f.X, (float)f.Y, (float)f.Z), System.Numerics.Quaternion.Zero,
 							CoordinateSystem.RightHandedZUp, CoordinateSystem.RightHandedYDown
-							).Position;
+							).translation;
 
                         var feature = new VoxelMapFeature()
 						{

@@ -50,7 +50,7 @@ public class VoxelLookup : IEnumerable<VoxelMapFeature>
     {
         // Features that fall in the same position and heading cell share one key, so each cell
         // keeps at most one feature.
-        var key = VoxelKey.Create(feature.X, feature.Y, feature.Z, feature.Yaw, map.DimensionResolution, map.HeadingResolution);
+        var key = VoxelKey.Create(feature.X, feature.Y, feature.Z, feature.Yaw, (float)map.DimensionResolution, (float)map.HeadingResolution);
 
         //Check if the key exist in the lookup
         if (_lookup.TryGetValue(key, out var existing))
@@ -81,7 +81,7 @@ public class VoxelLookup : IEnumerable<VoxelMapFeature>
     /// </summary>
     private VoxelKey CreateKey(IWorldFeature feature)
     {
-        return VoxelKey.Create(feature.X, feature.Y, feature.Z, feature.Yaw, map.DimensionResolution, map.HeadingResolution);
+        return VoxelKey.Create(feature.X, feature.Y, feature.Z, feature.Yaw, (float)map.DimensionResolution, (float)map.HeadingResolution);
     }
 
     /// <summary>

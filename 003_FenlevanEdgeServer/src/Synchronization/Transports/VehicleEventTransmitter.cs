@@ -8,6 +8,7 @@ using Fenlevan.Edge.Server.Extensions;
 using Fenlevan.Edge.Server.Modules.Models;
 using Fenlevan.Edge.Server.StateManagement.Models;
 using System.Linq;
+using StrawberryShake;
 
 namespace Fenlevan.Edge.Server.Synchronization.Transports;
 
@@ -103,9 +104,6 @@ public partial class VehicleEventTransmitter : BackgroundService
             try
             {
                 await FetchUpdateAndTransmitEventsAsync(context, stoppingToken);
-
-                await Task.Delay(EVENT_TRANSMIT_INTERVAL, stoppingToken)
-                    .ConfigureAwait(ConfigureAwaitOptions.SuppressThrowing);
             }
             catch (OperationCanceledException) 
             {
@@ -119,8 +117,8 @@ public partial class VehicleEventTransmitter : BackgroundService
             }
             finally
             {
-                // The finally block also runs after a caught exception, so a failed pass still
-                // waits before the next attempt instead of retrying at once.
+                // The only wait of a pass: the finally block runs after success and after a caught
+                // exception alike, so passes are one interval apart and a failure never retries at once.
                 await Task.Delay(EVENT_TRANSMIT_INTERVAL, stoppingToken)
                     .ConfigureAwait(ConfigureAwaitOptions.SuppressThrowing);
             }

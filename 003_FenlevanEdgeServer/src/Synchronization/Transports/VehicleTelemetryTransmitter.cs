@@ -8,6 +8,7 @@ using Fenlevan.Edge.Server.Extensions;
 using Fenlevan.Edge.Server.Spatial;
 using Fenlevan.Edge.Server.StateManagement.Models;
 using Fenlevan.Edge.GraphQL;
+using StrawberryShake;
 
 namespace Fenlevan.Edge.Server.Synchronization.Transports;
 

@@ -1,0 +1,155 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Http.Json;
+using System.Net.Sockets;
+using System.Text.Json;
+using Fenlevan.Edge.Server.Authentication;
+using Fenlevan.Edge.Server.Database;
+using Fenlevan.Edge.Server.Database.Models;
+using Fenlevan.Edge.Server.Database.ValueObjects;
+using Fenlevan.Edge.Server.Modules.Models;
+using Fenlevan.Edge.Server.Synchronization.Transports;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+
+namespace Fenlevan.Edge.Tests;
+
+/// <summary>
+/// The stand-in hub as a child process on a free loopback port.
+/// </summary>
+public sealed class HubProcess : IDisposable
+{
+    private readonly Process _process;
+    public string Url { get; }
+
+    public HubProcess(bool fail = false)
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        Url = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}";
+        listener.Stop();
+        var dir = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(dir, "stubs/hub"))) dir = Path.GetDirectoryName(dir)!;
+        var start = new ProcessStartInfo("dotnet", ["run", "--project", Path.Combine(dir, "stubs/hub"), "--", "--urls", Url]);
+        start.Environment["HUB_FAIL"] = fail ? "1" : "0";
+        _process = Process.Start(start)!;
+        using var http = new HttpClient();
+        for (var i = 0; ; i++)
+        {
+            try { if (http.GetAsync(Url + "/state").Result.IsSuccessStatusCode) break; }
+            catch (Exception) when (i < 240) { }
+            Thread.Sleep(500);
+        }
+    }
+
+    public async Task<JsonElement> StateAsync() => await new HttpClient().GetFromJsonAsync<JsonElement>(Url + "/state");
+
+    public void Dispose() => _process.Kill(true);
+}
+
+[Collection("AppState")]
+public class RegistrationTests
+{
+    private const string VehicleTypeId = "3a9d7e10-5b2f-4c61-8d0e-2c4b6a8e2001";
+    private const string SiteId = "d4c8a2e6-1b3f-4d5a-9e7c-4f0b2d6a4001";
+    private const string Setup = "mutation($input: SetupVehicleInput!) { setupVehicle(input: $input) { isSuccess } }";
+
+    private static void ClearAppState()
+    {
+        foreach (var file in new[] { "clientcredentials.json", "appstate.json" }) File.Delete(Path.Combine("/etc/fenlevan", file));
+    }
+
+    private static ServerFactory StartServer(HubProcess hub) => new()
+    {
+        Settings = { ["GraphQLClient:Endpoint"] = hub.Url + "/graphql", ["Authentication:Authority"] = hub.Url + "/" }
+    };
+
+    private static object Input(string name, params bool[] positioning) => new
+    {
+        name, vehicleTypeId = VehicleTypeId, siteId = SiteId, length = 3, width = 1.5, height = 2,
+        cameraSetups = positioning.Select((p, i) => new
+        {
+            serialNumber = 1000 + i, positioningEnabled = p, orientation = i == 0 ? "FORWARD_FACING" : "REAR_FACING",
+            offset = new { x = 1, y = 1, z = 0.5 }
+        })
+    };
+
+    [Fact]
+    public async Task SetupRegistersWithTheHub()
+    {
+        ClearAppState();
+        using var hub = new HubProcess();
+        using var factory = StartServer(hub);
+        try
+        {
+            var registered = await factory.GraphQLAsync("{ isClientRegistered }");
+            Assert.False(registered.GetProperty("data").GetProperty("isClientRegistered").GetBoolean());
+
+            var invalid = await factory.GraphQLAsync(Setup, new { input = Input("", true, true) });
+            Assert.Equal(2, invalid.GetProperty("errors").GetArrayLength());
+            Assert.Empty((await hub.StateAsync()).GetProperty("vehicles").EnumerateArray());
+
+            await factory.GraphQLAsync("{ vehicleTypes { id } }");
+            var result = await factory.GraphQLAsync(Setup, new { input = Input("Truck 7", true, false) });
+            Assert.True(result.GetProperty("data").GetProperty("setupVehicle").GetProperty("isSuccess").GetBoolean(), result.ToString());
+
+            registered = await factory.GraphQLAsync("{ isClientRegistered }");
+            Assert.True(registered.GetProperty("data").GetProperty("isClientRegistered").GetBoolean());
+            var vehicle = (await hub.StateAsync()).GetProperty("vehicles")[0].GetProperty("details");
+            Assert.Equal("Truck 7", vehicle.GetProperty("name").GetString());
+            Assert.Equal(2, vehicle.GetProperty("cameras").GetArrayLength());
+
+            using var scope = factory.Services.CreateScope();
+            var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+            Assert.True((await context.Sites.SingleAsync(s => s.Id == Guid.Parse(SiteId))).Selected);
+            var bundle = await factory.CreateClient().GetAsync("/api/assetbundles/vehicle/bundle");
+            Assert.Equal(HttpStatusCode.OK, bundle.StatusCode);
+        }
+        finally
+        {
+            ClearAppState();
+        }
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public async Task TransmitPassSendsRowsOrKeepsThemOnHubError(bool hubFails)
+    {
+        ClearAppState();
+        await new FileClientCredentialStore().SetClientCredentialsAsync(new ClientCredentials("id", "secret"));
+        using var hub = new HubProcess(hubFails);
+        using var factory = StartServer(hub);
+        try
+        {
+            using var scope = factory.Services.CreateScope();
+            var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+            var eventId = Guid.NewGuid();
+            var telemetryId = Guid.NewGuid();
+            context.VehicleEvents.Add(new VehicleEvent { Id = eventId, Type = VehicleEventType.VehiclePickedUpLoad, Timestamp = DateTime.UtcNow });
+            context.VehicleTelemetry.Add(new VehicleTelemetry { Id = telemetryId, Timestamp = DateTime.UtcNow, Translation = new Vector3(1, 2, 3), Rotation = new Quaternion(0, 0, 0, 1) });
+            await context.SaveChangesAsync();
+
+            IHostedService[] transmitters =
+            [
+                ActivatorUtilities.CreateInstance<VehicleEventTransmitter>(factory.Services),
+                ActivatorUtilities.CreateInstance<VehicleTelemetryTransmitter>(factory.Services)
+            ];
+            foreach (var transmitter in transmitters) await transmitter.StartAsync(CancellationToken.None);
+            await Task.Delay(3000);
+            foreach (var transmitter in transmitters) await transmitter.StopAsync(CancellationToken.None);
+
+            context.ChangeTracker.Clear();
+            var state = await hub.StateAsync();
+            Assert.Equal(hubFails, await context.VehicleEvents.AnyAsync(e => e.Id == eventId));
+            Assert.Equal(hubFails, await context.VehicleTelemetry.AnyAsync(t => t.Id == telemetryId));
+            Assert.Equal(hubFails, state.GetProperty("telemetry").GetInt32() == 0);
+            Assert.Equal(hubFails, !state.GetProperty("eventTypes").EnumerateArray().Any(t => t.GetString() == "VEHICLE_PICKED_UP_LOAD"));
+        }
+        finally
+        {
+            ClearAppState();
+        }
+    }
+}
