@@ -2,6 +2,8 @@ using System.Net.Http.Json;
 using System.Text.Json;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.AspNetCore.TestHost;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Fenlevan.Edge.Tests;
 
@@ -16,6 +18,8 @@ public class ServerFactory : WebApplicationFactory<Fenlevan.Edge.Server.Program>
 
     protected override void ConfigureWebHost(IWebHostBuilder builder)
     {
+        // Python starts once a process: every server of the test run shares one manager.
+        builder.ConfigureTestServices(s => s.AddSingleton(Algorithm.PythonFixture.Manager));
         builder.UseSetting("ConnectionStrings:Database", $"Data Source={DatabaseFile}");
         foreach (var (key, value) in Settings)
         {

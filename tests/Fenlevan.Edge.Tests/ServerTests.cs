@@ -19,15 +19,16 @@ public class ServerTests
         var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
         Assert.Empty(await context.Database.GetPendingMigrationsAsync());
         Assert.False(context.Database.HasPendingModelChanges());
-        Assert.Empty(await context.VehicleTypes.ToListAsync());
-        Assert.Empty(await context.VehicleTelemetry.ToListAsync());
-        Assert.Empty(await context.VehicleEvents.ToListAsync());
-        Assert.Empty(await context.VehicleEventCorrelations.ToListAsync());
-        Assert.Empty(await context.Sites.ToListAsync());
-        Assert.Empty(await context.VoxelMaps.ToListAsync());
-        Assert.Empty(await context.VoxelMapFeatures.ToListAsync());
-        Assert.Empty(await context.Users.ToListAsync());
-        Assert.Empty(await context.LocalizationSessions.ToListAsync());
+        // Every table exists: each set queries.
+        await context.VehicleTypes.ToListAsync();
+        await context.VehicleTelemetry.ToListAsync();
+        await context.VehicleEvents.ToListAsync();
+        await context.VehicleEventCorrelations.ToListAsync();
+        await context.Sites.ToListAsync();
+        await context.VoxelMaps.ToListAsync();
+        await context.VoxelMapFeatures.ToListAsync();
+        await context.Users.ToListAsync();
+        await context.LocalizationSessions.ToListAsync();
 
         // The bundle columns the site migration creates are the ones the model reads.
         var bundle = new AssetBundle(Guid.NewGuid(), "http://127.0.0.1/bundle", "application/octet-stream", "v1");

@@ -24,7 +24,7 @@ public abstract class CameraInstance
     protected ILogger Logger { get; set; }
     protected Camera Zed { get; }
     protected FeatureFlags FeatureFlags { get; }
-    protected CameraIntrinsic? IntrinsicParameters { get; private set; }
+    protected internal CameraIntrinsic? IntrinsicParameters { get; private set; }
     protected internal PooledEventBroker<IFrameData, FrameData> Broker { get; } = new();
     protected Guid CameraSessionId { get; } = Guid.NewGuid();
     protected Resolution Resolution { get; private set; }
@@ -43,6 +43,11 @@ public abstract class CameraInstance
     /// True from the end of initialization until collection stops.
     /// </summary>
     public bool IsReady { get; private set; }
+
+    /// <summary>
+    /// Set before the subscribers are completed; a subscription made after that is never completed.
+    /// </summary>
+    internal bool IsStopped { get; private set; }
 
     protected CameraInstance(DeviceProperties device, IServiceProvider serviceProvider)
     {
@@ -109,24 +114,21 @@ public abstract class CameraInstance
             Skew = configuration is null ? null : (System.Numerics.Quaternion)configuration.Skew;
 
             await InitializeInternalAsync(appState, configuration!);
+
+            Logger.LogInformation("Camera {serial} ({model}) started as {type}", _device.sn, _device.cameraModel, GetType().Name);
+            IsReady = true;
+            using var scope = _serviceProvider.CreateScope();
+            await CollectFrameDataAsync(appState, scope.ServiceProvider.GetRequiredService<ApplicationDbContext>(), cancellationToken);
         }
         catch (Exception ex)
         {
-            Logger.LogError(ex, "Failed to initialize camera {serial}", _device.sn);
+            Logger.LogError(ex, "Camera {serial} failed", _device.sn);
             Zed.Close();
-            return;
-        }
-
-        Logger.LogInformation("Camera {serial} ({model}) started as {type}", _device.sn, _device.cameraModel, GetType().Name);
-        IsReady = true;
-        try
-        {
-            using var scope = _serviceProvider.CreateScope();
-            await CollectFrameDataAsync(appState, scope.ServiceProvider.GetRequiredService<ApplicationDbContext>(), cancellationToken);
         }
         finally
         {
             IsReady = false;
+            IsStopped = true;
             await Broker.CompleteAsync();
             Logger.LogInformation("Camera {serial} stopped", _device.sn);
         }

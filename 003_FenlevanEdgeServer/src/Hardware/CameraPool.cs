@@ -51,10 +51,16 @@ public class CameraPool(
     }
 
     /// <summary>
-    /// Null when the camera has no instance; the subscription is completed when the instance stops.
+    /// Null when the camera has no running instance; the subscription is completed when the instance stops.
     /// </summary>
     public async Task<IAsyncDisposable?> SubscribeAsync(uint serialNumber, ChannelWriter<IContext<IFrameData>> writer)
-        => _cameras.TryGetValue(serialNumber, out var camera) ? await camera.Instance.Broker.Subscribe(writer, serialNumber) : null;
+    {
+        if (!_cameras.TryGetValue(serialNumber, out var camera)) return null;
+        var subscription = await camera.Instance.Broker.Subscribe(writer, serialNumber);
+        if (!camera.Instance.IsStopped) return subscription;
+        await subscription.DisposeAsync();
+        return null;
+    }
 
     protected override async Task ExecuteAsync(CancellationToken stoppingToken)
     {
@@ -117,4 +123,7 @@ public class CameraPool(
             Cancellation.Dispose();
         }
     }
+
+    public PositioningCameraInstance? GetPositioningCamera(uint serialNumber)
+        => _cameras.TryGetValue(serialNumber, out var camera) ? camera.Instance as PositioningCameraInstance : null;
 }

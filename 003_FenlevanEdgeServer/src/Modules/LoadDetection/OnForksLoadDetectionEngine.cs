@@ -51,15 +51,6 @@ public class OnForksLoadDetectionEngine : BackgroundService, ILoadDetectionEngin
         _serviceProvider = serviceProvider;
         _appState = appState;
         _featureFlags = options.Value;
-        
-        // Dispose frames when dropped due to full channel.
-        _frameDataChannel = Channel.CreateBounded<IContext<IFrameData>>(
-            new BoundedChannelOptions(FRAME_DATA_CAPACITY)
-            {
-                FullMode = BoundedChannelFullMode.DropOldest
-            },
-            item => item.Dispose()
-        );
     }
 
     protected override async Task ExecuteAsync(CancellationToken stoppingToken)
@@ -86,7 +77,11 @@ public class OnForksLoadDetectionEngine : BackgroundService, ILoadDetectionEngin
                     continue;
                 }
 
-                if (config.ForkHeight == null || config.ForkRoi == null) continue;
+                if (config.ForkHeight == null || config.ForkRoi == null || config.ForkRoi.Length == 0)
+                {
+                    await Task.Delay(2000, stoppingToken);
+                    continue;
+                }
                 
                 var forkHeight = (uint)config.SerialNumber;
                 
@@ -94,6 +89,16 @@ public class OnForksLoadDetectionEngine : BackgroundService, ILoadDetectionEngin
                 if (!cameraReady) continue;
 
                 
+                // Dispose frames when dropped due to full channel. One channel per subscription,
+                // since ending a subscription completes its channel.
+                _frameDataChannel = Channel.CreateBounded<IContext<IFrameData>>(
+                    new BoundedChannelOptions(FRAME_DATA_CAPACITY)
+                    {
+                        FullMode = BoundedChannelFullMode.DropOldest
+                    },
+                    item => item.Dispose()
+                );
+
                 // The subscription is disposed whenever this iteration exits, including on
                 // exceptions.
                 await using var subscription = await _cameraPool.SubscribeAsync((uint)config.SerialNumber, _frameDataChannel.Writer);

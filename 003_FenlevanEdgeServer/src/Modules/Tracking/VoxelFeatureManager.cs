@@ -18,8 +18,8 @@ public class VoxelFeatureManager(
 	IServiceScopeFactory serviceScopeFactory
 	) : BackgroundService
 {
-	static readonly TimeSpan ServerSyncInterval = TimeSpan.FromMinutes(15);
-	static readonly TimeSpan InternalStoreInterval = TimeSpan.FromMinutes(5);
+	internal static TimeSpan ServerSyncInterval = TimeSpan.FromMinutes(15);
+	internal static TimeSpan InternalStoreInterval = TimeSpan.FromMinutes(5);
     const int LIMIT = 1000;
 
     readonly Lock _lock = new();
@@ -61,6 +61,7 @@ public class VoxelFeatureManager(
 	{
         if(features.Count == 0 || _voxelLookup == null) return;
 
+        using (_lock.EnterScope())
         foreach (var f in features)
         {
             var key = VoxelKey.Create(f.X, f.Y, f.Z, f.Yaw, (float)_voxelLookup.Map.DimensionResolution, (float)_voxelLookup.Map.HeadingResolution);
@@ -131,6 +132,7 @@ public class VoxelFeatureManager(
 
 	private async Task PeriodicInternalStoreAsync(CancellationToken cancellationToken)
 	{
+		await Task.WhenAny(_voxelLookupSource.Task, Task.Delay(Timeout.Infinite, cancellationToken));
 		while (!cancellationToken.IsCancellationRequested)
 		{
 			using (_lock.EnterScope())
@@ -259,7 +261,8 @@ public class VoxelFeatureManager(
 
 					FeatureInput CreatefeatureInput(VoxelMapFeature f)
 					{
-						return new FeatureInput() { } ;
+						var t = Position.ConvertToCoordinateSystem(new System.Numerics.Vector3(f.X, f.Y, f.Z), System.Numerics.Quaternion.Zero, CoordinateSystem.RightHandedYDown, CoordinateSystem.RightHandedZUp).translation;
+						return new FeatureInput() { X = (decimal)t.X, Y = (decimal)t.Y, Z = (decimal)t.Z, ObserverHeading = (decimal)f.Yaw, Score = (decimal)f.Score, Descriptor = [.. f.Descriptor.Select(d => (double)d)], LastObserved = f.LastObserved } ;
 					}
 
 					var inputs = new SaveVoxelMapFeaturesInput()
@@ -338,6 +341,7 @@ public class VoxelFeatureManager(
                     int count = 0;
 					foreach (var f in pageResults.Data.SiteVoxelFeatures.Nodes)
 					{
+						if (f.IsDeleted) continue;
 						// Create a database record
 						var r = Position.ConvertToCoordinateSystem(
 							new System.Numerics.Vector3((float)f.X, (float)f.Y, (float)f.Z), System.Numerics.Quaternion.Zero,
@@ -467,8 +471,8 @@ public class VoxelFeatureManager(
 		}
 
 		// Null when the map has no stored features, so the caller keeps its current lookup instead
-		// of publishing an empty one.
-		return featureCount > 0 ? lookup : null;
+		// of publishing an empty one; a map with no lookup yet gets the empty one, so mapping can start.
+		return featureCount > 0 || _voxelLookup?.Map.Id != voxelMap.Id ? lookup : null;
 	}
 
     internal static bool IsResultError(IOperationResult<ISaveVoxelMapFeaturesResult> result, out string[] errors)

@@ -108,11 +108,13 @@ public class VoxelLookup : IEnumerable<VoxelMapFeature>
                 // Set after SetValues so the server clock, not any value copied from the feature,
                 // decides the timeout.
                 existing.LastObserved = timestamp;
+                existing.Synchronized = false;
             }
             else if(existing.Descriptor.SequenceEqual(feature.Descriptor))
             {
                 //Update the seen timestamp - we have seen this feature again
                 existing.LastObserved = timestamp;
+                existing.Synchronized = false;
             }
         }
         else
