@@ -107,6 +107,7 @@ public class LoadDetectionTests
         finally
         {
             await engine.StopAsync(CancellationToken.None);
+            factory.Dispose();
             File.Delete(AppState);
         }
     }

@@ -1,7 +1,7 @@
-using System.Runtime.CompilerServices;
 using Fenlevan.Edge.GraphQL;
 using Fenlevan.Edge.Server.Database.Models;
 using Fenlevan.Edge.Server.GraphQL;
+using StrawberryShake;
 using VehicleType = Fenlevan.Edge.Server.Database.ValueObjects.VehicleType;
 
 namespace Fenlevan.Edge.Server.GraphQLClient;
@@ -12,82 +12,56 @@ namespace Fenlevan.Edge.Server.GraphQLClient;
 /// </summary>
 public static class GraphQLClientExtensions
 {
-    public static async IAsyncEnumerable<Customer> ListCustomersAsync(this IGraphQLClient client, [EnumeratorCancellation] CancellationToken cancellationToken = default)
-    {
-        string? cursor = null;
-        do
-        {
-            var result = await client.ListCustomers.ExecuteAsync(cursor, cancellationToken);
-            result.ThrowIfRemoteGraphQLErrors();
-            foreach (var node in result.Data!.Customers.Nodes)
-                yield return new Customer { Id = node.Id, Name = node.Name };
-            cursor = result.Data.Customers.PageInfo.HasNextPage ? result.Data.Customers.PageInfo.EndCursor : null;
-        } while (cursor is not null);
-    }
+    public static IAsyncEnumerable<Customer> ListCustomersAsync(this IGraphQLClient client, CancellationToken cancellationToken = default)
+        => PageAsync(cursor => client.ListCustomers.ExecuteAsync(cursor, cancellationToken), data =>
+            (data.Customers.Nodes.Select(node => new Customer { Id = node.Id, Name = node.Name }), data.Customers.PageInfo.HasNextPage, data.Customers.PageInfo.EndCursor));
 
-    public static async IAsyncEnumerable<VehicleType> ListVehicleTypesAsync(this IGraphQLClient client, [EnumeratorCancellation] CancellationToken cancellationToken = default)
-    {
-        string? cursor = null;
-        do
-        {
-            var result = await client.ListVehicleTypes.ExecuteAsync(cursor, cancellationToken);
-            result.ThrowIfRemoteGraphQLErrors();
-            foreach (var node in result.Data!.VehicleTypes.Nodes)
+    public static IAsyncEnumerable<VehicleType> ListVehicleTypesAsync(this IGraphQLClient client, CancellationToken cancellationToken = default)
+        => PageAsync(cursor => client.ListVehicleTypes.ExecuteAsync(cursor, cancellationToken), data =>
+            (data.VehicleTypes.Nodes.Select(node => new VehicleType
             {
-                var bundle = node.AssetBundle;
-                yield return new VehicleType
-                {
-                    Id = node.Id,
-                    Name = node.Name,
-                    AssetBundleId = bundle.Id,
-                    AssetBundle = new AssetBundle(bundle.Id, bundle.Bundle.Url, bundle.Bundle.ContentType, bundle.Bundle.ETag),
-                };
-            }
-            cursor = result.Data.VehicleTypes.PageInfo.HasNextPage ? result.Data.VehicleTypes.PageInfo.EndCursor : null;
-        } while (cursor is not null);
-    }
+                Id = node.Id,
+                Name = node.Name,
+                AssetBundleId = node.AssetBundle.Id,
+                AssetBundle = new AssetBundle(node.AssetBundle.Id, node.AssetBundle.Bundle.Url, node.AssetBundle.Bundle.ContentType, node.AssetBundle.Bundle.ETag),
+            }), data.VehicleTypes.PageInfo.HasNextPage, data.VehicleTypes.PageInfo.EndCursor));
 
-    public static async IAsyncEnumerable<Site> ListSitesAsync(this IGraphQLClient client, [EnumeratorCancellation] CancellationToken cancellationToken = default)
-    {
-        string? cursor = null;
-        do
-        {
-            var result = await client.ListSites.ExecuteAsync(cursor, cancellationToken);
-            result.ThrowIfRemoteGraphQLErrors();
-            foreach (var node in result.Data!.Sites.Nodes)
+    public static IAsyncEnumerable<Site> ListSitesAsync(this IGraphQLClient client, CancellationToken cancellationToken = default)
+        => PageAsync(cursor => client.ListSites.ExecuteAsync(cursor, cancellationToken), data =>
+            (data.Sites.Nodes.Select(node => new Site
             {
-                var bundle = node.AssetBundle;
-                yield return new Site
+                Id = node.Id,
+                Name = node.Name,
+                AssetBundleId = node.AssetBundle.Id,
+                AssetBundle = new AssetBundle(node.AssetBundle.Id, node.AssetBundle.Bundle.Url, node.AssetBundle.Bundle.ContentType, node.AssetBundle.Bundle.ETag),
+                VoxelMaps = node.VoxelMaps.Select(map => new VoxelMap
                 {
-                    Id = node.Id,
-                    Name = node.Name,
-                    AssetBundleId = bundle.Id,
-                    AssetBundle = new AssetBundle(bundle.Id, bundle.Bundle.Url, bundle.Bundle.ContentType, bundle.Bundle.ETag),
-                    VoxelMaps = node.VoxelMaps.Select(map => new VoxelMap
-                    {
-                        Id = map.Id,
-                        SiteId = node.Id,
-                        DimensionResolution = map.DimensionResolution,
-                        HeadingResolution = map.HeadingResolution,
-                        DeleteThreshold = map.DeleteThreshold,
-                    }).ToList(),
-                };
-            }
-            cursor = result.Data.Sites.PageInfo.HasNextPage ? result.Data.Sites.PageInfo.EndCursor : null;
-        } while (cursor is not null);
-    }
+                    Id = map.Id,
+                    SiteId = node.Id,
+                    DimensionResolution = map.DimensionResolution,
+                    HeadingResolution = map.HeadingResolution,
+                    DeleteThreshold = map.DeleteThreshold,
+                }).ToList(),
+            }), data.Sites.PageInfo.HasNextPage, data.Sites.PageInfo.EndCursor));
 
-    public static async IAsyncEnumerable<User> ListUsersAsync(this IGraphQLClient client, [EnumeratorCancellation] CancellationToken cancellationToken = default)
+    public static IAsyncEnumerable<User> ListUsersAsync(this IGraphQLClient client, CancellationToken cancellationToken = default)
+        => PageAsync(cursor => client.ListUsers.ExecuteAsync(cursor!, cancellationToken), data =>
+            (data.CustomerUsersForVehicle.Nodes.Select(node => new User { UserName = node.UserName, FirstName = node.FirstName ?? "", LastName = node.LastName ?? "", PinHash = node.PinHash ?? "" }),
+                data.CustomerUsersForVehicle.PageInfo.HasNextPage, data.CustomerUsersForVehicle.PageInfo.EndCursor));
+
+    private static async IAsyncEnumerable<T> PageAsync<TResult, T>(Func<string?, Task<IOperationResult<TResult>>> execute,
+        Func<TResult, (IEnumerable<T> Items, bool HasNextPage, string? EndCursor)> read)
+        where TResult : class
     {
         string? cursor = null;
         do
         {
-            var result = await client.ListUsers.ExecuteAsync(cursor!, cancellationToken);
+            var result = await execute(cursor);
             result.ThrowIfRemoteGraphQLErrors();
-            var users = result.Data!.CustomerUsersForVehicle;
-            foreach (var node in users.Nodes)
-                yield return new User { UserName = node.UserName, FirstName = node.FirstName ?? "", LastName = node.LastName ?? "", PinHash = node.PinHash ?? "" };
-            cursor = users.PageInfo.HasNextPage ? users.PageInfo.EndCursor : null;
+            var (items, hasNextPage, endCursor) = read(result.Data!);
+            foreach (var item in items)
+                yield return item;
+            cursor = hasNextPage ? endCursor : null;
         } while (cursor is not null);
     }
 }
