@@ -15,6 +15,7 @@ using Fenlevan.Edge.Server.Database;
 using Fenlevan.Edge.Server.Endpoints;
 using Fenlevan.Edge.Server.Extensions;
 using Fenlevan.Edge.Server.GraphQL;
+using Fenlevan.Edge.Server.GraphQL.Client.Inputs;
 using Fenlevan.Edge.Server.Options;
 using Fenlevan.Edge.Algorithm;
 using Fenlevan.Edge.Algorithm.Interop;
@@ -48,6 +49,7 @@ public class Program
         builder.Services.AddOptions<FeatureFlags>().BindConfiguration(FeatureFlags.SECTION_NAME);
         builder.Services.AddSingleton<IValidator<AuthenticationOptions>, AuthenticationOptionsValidator>();
         builder.Services.AddOptions<AuthenticationOptions>().BindConfiguration(AuthenticationOptions.SectionName).ValidateFluently().ValidateOnStart();
+        builder.Services.AddSingleton<IValidator<SetupVehicleInput>, SetupVehicleInputValidator>();
 
         builder.Services.AddHttpClient("HttpClient");
         builder.Services.AddHttpClient("GraphQLClient", (services, client) =>
@@ -59,6 +61,7 @@ public class Program
         builder.AddStateManagement();
         builder.AddAuthorizationServices();
         builder.AddGraphQLServer();
+        builder.AddModules();
 
         builder.Services.AddSingleton<CameraPool>();
         builder.Services.AddHostedService(sp => sp.GetRequiredService<CameraPool>());
@@ -66,14 +69,12 @@ public class Program
         builder.Services.AddHostedService(sp => sp.GetRequiredService<EventQueue>());
         builder.Services.AddSingleton<VehicleEventState>();
         builder.Services.AddSingleton<VehicleTelemetryProducer>();
-        builder.Services.AddSingleton<IdleStateManager>();
         builder.Services.AddSingleton<IClientCredentialStore, FileClientCredentialStore>();
         builder.Services.AddSingleton<ClientCredentialsTokenManager>();
         builder.Services.AddHostedService<VehicleEventTransmitter>();
         builder.Services.AddHostedService<VehicleTelemetryTransmitter>();
         builder.Services.AddSingleton<VoxelFeatureManager>();
         builder.Services.AddHostedService(sp => sp.GetRequiredService<VoxelFeatureManager>());
-        builder.Services.AddScoped<SiteService>();
 
         var app = builder.Build();
 
@@ -91,9 +92,12 @@ public class Program
         app.MapHealthCheckEndpoint();
         app.MapCameraStreamEndpoints();
 
+        // Resolved before the run, which disposes the services when it ends.
+        var shutdowns = app.Services.GetServices<IApplicationShutdown>().OrderBy(x => x.Order).ToList();
+
         await app.RunAsync();
 
-        foreach (var shutdown in app.Services.GetServices<IApplicationShutdown>().OrderBy(x => x.Order))
+        foreach (var shutdown in shutdowns)
         {
             await shutdown.ShutdownAsync();
         }

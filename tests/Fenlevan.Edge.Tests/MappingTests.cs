@@ -16,7 +16,6 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.TestHost;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.DependencyInjection.Extensions;
 using Microsoft.Extensions.Logging.Abstractions;
 using sl;
 using Position = Fenlevan.Edge.Server.Spatial.Position;
@@ -37,7 +36,8 @@ public class MappingTests
             builder.ConfigureTestServices(s =>
             {
                 s.AddSingleton(PythonFixture.Manager);
-                s.TryAddSingleton<CameraMappingEngine>();
+                if (s.Any(d => d.ServiceType == typeof(CameraMappingEngine))) return; // Main joins it through AddModules
+                s.AddSingleton<CameraMappingEngine>();
                 s.AddHostedService(sp => sp.GetRequiredService<CameraMappingEngine>());
             });
         }
@@ -152,7 +152,7 @@ public class MappingTests
             Assert.True(fixes.Count >= 2, $"{fixes.Count} fixes");
             var (last, actual) = fixes[^1];
             Assert.InRange(Vector3.Distance(last.Translation, actual.Translation), 0, 0.05f);
-            Assert.InRange(MathF.Abs(MatrixUtils.GetYawDegrees(last.Rotation) - MatrixUtils.GetYawDegrees(actual.Rotation)), 0, 0.5f);
+            Assert.InRange(2 * MathF.Acos(MathF.Min(1, MathF.Abs(Quaternion.Dot(last.Rotation, actual.Rotation)))) * 180 / MathF.PI, 0, 0.5f);
         }
         finally
         {

@@ -9,46 +9,14 @@ using Fenlevan.Edge.Server.Database.Models;
 using Fenlevan.Edge.Server.Database.ValueObjects;
 using Fenlevan.Edge.Server.Modules.Models;
 using Fenlevan.Edge.Server.Synchronization.Transports;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.TestHost;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 
 namespace Fenlevan.Edge.Tests;
 
-/// <summary>
-/// The stand-in hub as a child process on a free loopback port.
-/// </summary>
-public sealed class HubProcess : IDisposable
-{
-    private readonly Process _process;
-    public string Url { get; }
-
-    public HubProcess(bool fail = false)
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        Url = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}";
-        listener.Stop();
-        var dir = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs/hub"))) dir = Path.GetDirectoryName(dir)!;
-        var start = new ProcessStartInfo("dotnet", ["run", "--project", Path.Combine(dir, "stubs/hub"), "--", "--urls", Url]);
-        start.Environment["HUB_FAIL"] = fail ? "1" : "0";
-        _process = Process.Start(start)!;
-        using var http = new HttpClient();
-        for (var i = 0; ; i++)
-        {
-            try { if (http.GetAsync(Url + "/state").Result.IsSuccessStatusCode) break; }
-            catch (Exception) when (i < 240) { }
-            Thread.Sleep(500);
-        }
-    }
-
-    public async Task<JsonElement> StateAsync() => await new HttpClient().GetFromJsonAsync<JsonElement>(Url + "/state");
-
-    public void Dispose() => _process.Kill(true);
-}
-
-[Collection("AppState")]
 public class RegistrationTests
 {
     private const string VehicleTypeId = "3a9d7e10-5b2f-4c61-8d0e-2c4b6a8e2001";
@@ -60,10 +28,28 @@ public class RegistrationTests
         foreach (var file in new[] { "clientcredentials.json", "appstate.json" }) File.Delete(Path.Combine("/etc/fenlevan", file));
     }
 
-    private static ServerFactory StartServer(HubProcess hub) => new()
+    /// <summary>
+    /// Without the hosted transmitters, so the pass a test starts is the only one touching the rows.
+    /// </summary>
+    private sealed class QuietServerFactory : ServerFactory
     {
-        Settings = { ["GraphQLClient:Endpoint"] = hub.Url + "/graphql", ["Authentication:Authority"] = hub.Url + "/" }
-    };
+        protected override void ConfigureWebHost(IWebHostBuilder builder)
+        {
+            base.ConfigureWebHost(builder);
+            builder.ConfigureTestServices(s =>
+            {
+                foreach (var d in s.Where(x => x.ImplementationType?.Name.EndsWith("Transmitter") == true).ToList()) s.Remove(d);
+            });
+        }
+    }
+
+    private static ServerFactory StartServer(HubProcess hub, bool quiet = false)
+    {
+        var factory = quiet ? new QuietServerFactory() : new ServerFactory();
+        factory.Settings["GraphQLClient:Endpoint"] = hub.Url + "/graphql";
+        factory.Settings["Authentication:Authority"] = hub.Url + "/";
+        return factory;
+    }
 
     private static object Input(string name, params bool[] positioning) => new
     {
@@ -120,7 +106,7 @@ public class RegistrationTests
         ClearAppState();
         await new FileClientCredentialStore().SetClientCredentialsAsync(new ClientCredentials("id", "secret"));
         using var hub = new HubProcess(hubFails);
-        using var factory = StartServer(hub);
+        using var factory = StartServer(hub, quiet: true);
         try
         {
             using var scope = factory.Services.CreateScope();
@@ -137,7 +123,8 @@ public class RegistrationTests
                 ActivatorUtilities.CreateInstance<VehicleTelemetryTransmitter>(factory.Services)
             ];
             foreach (var transmitter in transmitters) await transmitter.StartAsync(CancellationToken.None);
-            await Task.Delay(3000);
+            for (var i = 0; i < 60 && (hubFails ? i < 6 : await context.VehicleEvents.AnyAsync(e => e.Id == eventId)
+                     || await context.VehicleTelemetry.AnyAsync(t => t.Id == telemetryId)); i++) await Task.Delay(500);
             foreach (var transmitter in transmitters) await transmitter.StopAsync(CancellationToken.None);
 
             context.ChangeTracker.Clear();

@@ -28,6 +28,7 @@ public class InCabLoadDetectionEngine : BackgroundService, ILoadDetectionEngine
     private const float MAX_DISTANCE = 3.5f;
     private const float FLOOD_FILL_THRESHOLD = 0.1f;
     private const int FRAME_DATA_CAPACITY = 4;
+    private const int SEGMENTATION_STEP = 4;
 
     private readonly bool[] _occupancyHistory;
     private int _historyIndex;
@@ -107,16 +108,27 @@ public class InCabLoadDetectionEngine : BackgroundService, ILoadDetectionEngine
     internal async Task ProcessFrameAsync(IFrameData data, Vector2[] roi, VehicleEventState eventState)
     {
         if (!data.HasDepth || !data.HasLeftImage) return;
-        int width = data.Resolution.width, height = data.Resolution.height;
-        var (_, _, blockers) = _segmentation.ProcessFrame(data.DepthMap, data.LeftImage, width, height, data.LeftImage.Length / (width * height));
+        // Segmentation runs on every SEGMENTATION_STEP-th pixel of every SEGMENTATION_STEP-th row.
+        int fullWidth = data.Resolution.width, channels = data.LeftImage.Length / (fullWidth * data.Resolution.height);
+        int width = fullWidth / SEGMENTATION_STEP, height = data.Resolution.height / SEGMENTATION_STEP;
+        var depth = new float[width * height];
+        var image = new byte[width * height * channels];
+        for (int y = 0, i = 0; y < height; y++)
+        for (int x = 0; x < width; x++, i++)
+        {
+            int source = y * SEGMENTATION_STEP * fullWidth + x * SEGMENTATION_STEP;
+            depth[i] = data.DepthMap[source];
+            Array.Copy(data.LeftImage, source * channels, image, i * channels, channels);
+        }
+        var (_, _, blockers) = _segmentation.ProcessFrame(depth, image, width, height, channels);
 
         int minX = 0, minY = 0, maxX = width - 1, maxY = height - 1;
         if (roi is { Length: > 0 })
         {
-            minX = Math.Max(minX, (int)roi.Min(p => p.X));
-            minY = Math.Max(minY, (int)roi.Min(p => p.Y));
-            maxX = Math.Min(maxX, (int)roi.Max(p => p.X));
-            maxY = Math.Min(maxY, (int)roi.Max(p => p.Y));
+            minX = Math.Max(minX, (int)roi.Min(p => p.X) / SEGMENTATION_STEP);
+            minY = Math.Max(minY, (int)roi.Min(p => p.Y) / SEGMENTATION_STEP);
+            maxX = Math.Min(maxX, (int)roi.Max(p => p.X) / SEGMENTATION_STEP);
+            maxY = Math.Min(maxY, (int)roi.Max(p => p.Y) / SEGMENTATION_STEP);
         }
 
         int occupied = 0, total = 0;
