@@ -93,8 +93,8 @@ public class LoadDetectionTests
             c.SetForkRoi([new(200, 460), new(760, 460), new(760, 599), new(200, 599)]);
         }));
         await SetFront(ForwardFacing, 5);
-        var engine = ActivatorUtilities.CreateInstance<OnForksLoadDetectionEngine>(factory.Services);
-        await engine.StartAsync(CancellationToken.None);
+        // The engine Main registers for this detector type runs on its own.
+        Assert.IsType<OnForksLoadDetectionEngine>(factory.Services.GetRequiredService<ILoadDetectionEngine>());
         try
         {
             Assert.Equal([VehiclePickedUpLoad], await LoadEventsAsync(factory, 1));
@@ -106,7 +106,6 @@ public class LoadDetectionTests
         }
         finally
         {
-            await engine.StopAsync(CancellationToken.None);
             factory.Dispose();
             File.Delete(AppState);
         }

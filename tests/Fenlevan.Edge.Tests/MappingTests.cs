@@ -67,7 +67,7 @@ public class MappingTests
                 input = new
                 {
                     name = "Mapper", vehicleTypeId = "3a9d7e10-5b2f-4c61-8d0e-2c4b6a8e2001", siteId = SiteId, length = 3, width = 1.5, height = 2,
-                    cameraSetups = new[] { new { serialNumber = Serial, positioningEnabled = true, orientation = "REAR_FACING", offset = new { x = 0, y = 2, z = -0.8 } } }
+                    cameraSetups = new[] { new { serialNumber = Serial, positioningEnabled = true, orientation = "REAR_FACING", offset = new { x = 0.75, y = 2, z = 0.7 } } }
                 }
             });
             Assert.True(setup.GetProperty("data").GetProperty("setupVehicle").GetProperty("isSuccess").GetBoolean(), setup.ToString());
