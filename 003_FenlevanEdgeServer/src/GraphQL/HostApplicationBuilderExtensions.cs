@@ -53,7 +53,9 @@ internal static class HostApplicationBuilderExtensions
                 Title = "Fenlevan Edge GraphQL",
                 Enable = true,
                 DisableTelemetry = true,
-                GraphQLEndpoint = "/api/graphql"
+                GraphQLEndpoint = "/api/graphql",
+                // The vehicle may be offline: the UI comes from the package, not from the web.
+                ServeMode = GraphQLToolServeMode.Embedded
             });
         application.MapGraphQLHttp("/api/graphql").AllowAnonymous();
         application.MapGraphQLWebSocket("/api/graphql/ws").AllowAnonymous();
