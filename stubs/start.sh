@@ -4,7 +4,7 @@
 set -euo pipefail
 root="$(cd "$(dirname "$0")/.." && pwd)"
 cd "$root"
-dotnet build Fenlevan.Edge.sln -v q -nologo
+dotnet build Fenlevan.Edge.sln -v q -nologo -clp:ErrorsOnly
 
 mock="$(mktemp -d /tmp/logind-mock.XXXXXX)"
 eval "$(stubs/dbus/start-logind-mock.sh "$mock")"
