@@ -5,48 +5,15 @@ using Tmds.DBus.Protocol;
 namespace Fenlevan.Edge.Server.DBus.Login;
 
 /// <summary>
-/// Base of the login1 proxies: one object path on the Login1Service, plus the shared property,
-/// signal and body readers and writers the proxies call.
+/// Base of the login1 proxies: one object path on the Login1Service, plus the shared signal
+/// watches and the body readers and writers the proxies call.
 /// </summary>
-internal class Login1Object
+internal class Login1Object : DBusObject
 {
     public Login1Service Service { get; }
-    public ObjectPath Path { get; }
-    protected Connection Connection => Service.Connection;
 
-    protected Login1Object(Login1Service service, ObjectPath path)
-        => (Service, Path) = (service, path);
-
-    protected MessageBuffer CreateGetPropertyMessage(string @interface, string property)
-    {
-        var writer = Connection.GetMessageWriter();
-        writer.WriteMethodCallHeader(Service.Destination, Path, "org.freedesktop.DBus.Properties", "Get", "ss");
-        writer.WriteString(@interface);
-        writer.WriteString(property);
-        return writer.CreateMessage();
-    }
-
-    protected MessageBuffer CreateGetAllPropertiesMessage(string @interface)
-    {
-        var writer = Connection.GetMessageWriter();
-        writer.WriteMethodCallHeader(Service.Destination, Path, "org.freedesktop.DBus.Properties", "GetAll", "s");
-        writer.WriteString(@interface);
-        return writer.CreateMessage();
-    }
-
-    protected ValueTask<IDisposable> WatchPropertiesChangedAsync<TProperties>(string @interface, MessageValueReader<PropertyChanges<TProperties>> reader, Action<Exception?, PropertyChanges<TProperties>> handler, bool emitOnCapturedContext, ObserverFlags flags)
-    {
-        var rule = new MatchRule
-        {
-            Type = MessageType.Signal,
-            Sender = Service.Destination,
-            Path = Path,
-            Interface = "org.freedesktop.DBus.Properties",
-            Member = "PropertiesChanged",
-            Arg0 = @interface
-        };
-        return Connection.AddMatchAsync(rule, reader, (ex, changes, _, hs) => ((Action<Exception?, PropertyChanges<TProperties>>)hs!).Invoke(ex, changes), this, handler, emitOnCapturedContext, flags);
-    }
+    protected Login1Object(Login1Service service, ObjectPath path) : base(service.Connection, service.Destination, path)
+        => Service = service;
 
     protected ValueTask<IDisposable> WatchSignalAsync<TArg>(string sender, string @interface, ObjectPath path, string signal, MessageValueReader<TArg> reader, Action<Exception?, TArg> handler, bool emitOnCapturedContext, ObserverFlags flags)
     {
