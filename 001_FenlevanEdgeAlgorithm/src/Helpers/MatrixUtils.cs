@@ -38,10 +38,15 @@ public static class MatrixUtils
 
     public static double[] Transpose3x3Matrix(double[] m) => [m[0], m[3], m[6], m[1], m[4], m[7], m[2], m[5], m[8]];
 
-    public static float GetYawDegrees(Quaternion q)
+    public static float GetYawDegrees(Quaternion q) => ToDegrees(q.GetYawRadians());
+
+    /// <summary>
+    /// Rotation about Y, the yaw axis of Quaternion.CreateFromYawPitchRoll.
+    /// </summary>
+    public static float GetYawRadians(this Quaternion q)
     {
         q = Quaternion.Normalize(q);
-        return ToDegrees(Math.Atan2(2 * (q.W * q.Y + q.X * q.Z), 1 - 2 * (q.X * q.X + q.Y * q.Y)));
+        return (float)Math.Atan2(2 * (q.W * q.Y + q.X * q.Z), 1 - 2 * (q.X * q.X + q.Y * q.Y));
     }
 
     public static float GetPitchDegrees(Quaternion q)

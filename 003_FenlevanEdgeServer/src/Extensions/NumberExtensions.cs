@@ -24,10 +24,4 @@ internal static class NumberExtensions
         int middle = sorted.Length / 2;
         return sorted.Length % 2 == 1 ? sorted[middle] : (sorted[middle - 1] + sorted[middle]) / 2f;
     }
-
-    /// <summary>
-    /// Rotation about Y, the yaw axis of Quaternion.CreateFromYawPitchRoll.
-    /// </summary>
-    public static float GetYawRadians(this System.Numerics.Quaternion q)
-        => MathF.Atan2(2f * (q.W * q.Y + q.X * q.Z), 1f - 2f * (q.X * q.X + q.Y * q.Y));
 }

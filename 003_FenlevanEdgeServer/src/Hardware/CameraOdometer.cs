@@ -1,6 +1,6 @@
 using System.Numerics;
 using Fenlevan.Edge.GraphQL;
-using Fenlevan.Edge.Server.Extensions;
+using Fenlevan.Edge.Algorithm.Helpers;
 
 namespace Fenlevan.Edge.Server.Hardware;
 
@@ -37,7 +37,7 @@ public class CameraOdometer(long initialCumulativeDistance)
         }
 
         var metres = (double)translation.Length();
-        var degrees = Math.Abs(rotation.GetYawRadians() * 180.0 / Math.PI);
+        var degrees = Math.Abs(MatrixUtils.GetYawDegrees(rotation));
         _window.Enqueue((timestampNs, (timestampNs - _lastTimestamp) / 1e9, metres, degrees));
         _lastTimestamp = timestampNs;
         while (_window.Peek().Timestamp + WINDOW_NS < timestampNs) _window.Dequeue();
