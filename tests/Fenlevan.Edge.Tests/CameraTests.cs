@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.Net;
-using System.Net.Sockets;
 using System.Numerics;
 using Fenlevan.Edge.Server.Hardware;
 using Fenlevan.Edge.Server.Modules;
@@ -51,10 +50,7 @@ public class CameraTests
     public async Task HealthIsBadWhenTheStandInReportsNoCamera()
     {
         // The stand-in reads its cameras once a process: a server of its own.
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var url = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}";
-        listener.Stop();
+        var url = HubProcess.FreeLoopbackUrl();
         var db = Path.Combine(Path.GetTempPath(), $"fenlevan-test-{Guid.NewGuid():N}.db");
         var start = new ProcessStartInfo("dotnet", ["Fenlevan.Edge.Server.dll", "--urls", url, $"--ConnectionStrings:Database=Data Source={db}"])
             { WorkingDirectory = AppContext.BaseDirectory, Environment = { ["SL_STANDIN_CAMERAS"] = "," } };

@@ -16,10 +16,7 @@ public sealed class HubProcess : IDisposable
 
     public HubProcess(bool fail = false)
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        Url = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}";
-        listener.Stop();
+        Url = FreeLoopbackUrl();
         var dir = AppContext.BaseDirectory;
         while (!Directory.Exists(Path.Combine(dir, "stubs/hub"))) dir = Path.GetDirectoryName(dir)!;
         // The test project builds the hub beside itself: bin/<configuration>/net10.0 of each.
@@ -35,6 +32,18 @@ public sealed class HubProcess : IDisposable
             catch (Exception) when (i < 240) { }
             Thread.Sleep(500);
         }
+    }
+
+    /// <summary>
+    /// An http address on a loopback port that is free now.
+    /// </summary>
+    public static string FreeLoopbackUrl()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var url = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}";
+        listener.Stop();
+        return url;
     }
 
     public async Task<JsonElement> StateAsync() => await new HttpClient().GetFromJsonAsync<JsonElement>(Url + "/state");

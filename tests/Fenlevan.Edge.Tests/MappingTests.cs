@@ -46,7 +46,7 @@ public class MappingTests
     [Fact]
     public async Task MappingPassStoresAndUploadsFeaturesAndKeepsNoDeletedHubFeature()
     {
-        foreach (var file in new[] { "clientcredentials.json", "appstate.json" }) File.Delete(Path.Combine("/etc/fenlevan", file));
+        ServerFactory.ClearAppState();
         VoxelFeatureManager.ServerSyncInterval = VoxelFeatureManager.InternalStoreInterval = TimeSpan.FromSeconds(3);
         using var hub = new HubProcess();
         // Last observed beyond the map's 30-day delete threshold, so the hub reports it deleted.
@@ -84,7 +84,7 @@ public class MappingTests
         {
             VoxelFeatureManager.ServerSyncInterval = TimeSpan.FromMinutes(15);
             VoxelFeatureManager.InternalStoreInterval = TimeSpan.FromMinutes(5);
-            foreach (var file in new[] { "clientcredentials.json", "appstate.json" }) File.Delete(Path.Combine("/etc/fenlevan", file));
+            ServerFactory.ClearAppState();
         }
     }
 

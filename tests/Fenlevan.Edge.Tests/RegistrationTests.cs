@@ -23,11 +23,6 @@ public class RegistrationTests
     private const string SiteId = "d4c8a2e6-1b3f-4d5a-9e7c-4f0b2d6a4001";
     private const string Setup = "mutation($input: SetupVehicleInput!) { setupVehicle(input: $input) { isSuccess } }";
 
-    private static void ClearAppState()
-    {
-        foreach (var file in new[] { "clientcredentials.json", "appstate.json" }) File.Delete(Path.Combine("/etc/fenlevan", file));
-    }
-
     /// <summary>
     /// Without the hosted transmitters, so the pass a test starts is the only one touching the rows.
     /// </summary>
@@ -64,7 +59,7 @@ public class RegistrationTests
     [Fact]
     public async Task SetupRegistersWithTheHub()
     {
-        ClearAppState();
+        ServerFactory.ClearAppState();
         using var hub = new HubProcess();
         using var factory = StartServer(hub);
         try
@@ -94,7 +89,7 @@ public class RegistrationTests
         }
         finally
         {
-            ClearAppState();
+            ServerFactory.ClearAppState();
         }
     }
 
@@ -103,7 +98,7 @@ public class RegistrationTests
     [InlineData(true)]
     public async Task TransmitPassSendsRowsOrKeepsThemOnHubError(bool hubFails)
     {
-        ClearAppState();
+        ServerFactory.ClearAppState();
         await new FileClientCredentialStore().SetClientCredentialsAsync(new ClientCredentials("id", "secret"));
         using var hub = new HubProcess(hubFails);
         using var factory = StartServer(hub, quiet: true);
@@ -136,7 +131,7 @@ public class RegistrationTests
         }
         finally
         {
-            ClearAppState();
+            ServerFactory.ClearAppState();
         }
     }
 }

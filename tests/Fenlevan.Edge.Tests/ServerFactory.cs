@@ -30,6 +30,14 @@ public class ServerFactory : WebApplicationFactory<Fenlevan.Edge.Server.Program>
         }
     }
 
+    /// <summary>
+    /// Forgets the registration: the vehicle starts as a new one.
+    /// </summary>
+    public static void ClearAppState()
+    {
+        foreach (var file in new[] { "clientcredentials.json", "appstate.json" }) File.Delete(Path.Combine("/etc/fenlevan", file));
+    }
+
     public async Task<JsonElement> GraphQLAsync(string query, object? variables = null)
     {
         var response = await CreateClient().PostAsJsonAsync("/api/graphql", new { query, variables });
