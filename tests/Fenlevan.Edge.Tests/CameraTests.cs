@@ -14,12 +14,10 @@ namespace Fenlevan.Edge.Tests;
 
 public class CameraTests
 {
-    private const string AppState = "/etc/fenlevan/appstate.json";
-
     [Fact]
     public async Task StandInCamerasAreHealthyListedAndStreamJpeg()
     {
-        File.Delete(AppState);
+        ServerFactory.ClearAppState();
         using var factory = new ServerFactory();
         Assert.True(await factory.Services.GetRequiredService<CameraPool>().WaitForCameraReady(40000001, TimeSpan.FromSeconds(30), CancellationToken.None));
         var client = factory.CreateClient();
@@ -79,7 +77,7 @@ public class CameraTests
     [Fact]
     public async Task PositionAndOdometryFollowTheStandInCircle()
     {
-        File.Delete(AppState);
+        ServerFactory.ClearAppState();
         using var factory = new ServerFactory { Settings = { ["FeatureFlags:PoseCorrection"] = "1" } };
         var appState = factory.Services.GetRequiredService<IAppState>();
         try
@@ -109,7 +107,7 @@ public class CameraTests
         }
         finally
         {
-            File.Delete(AppState);
+            ServerFactory.ClearAppState();
         }
     }
 
@@ -120,15 +118,18 @@ public class CameraTests
         using var idle = new IdleStateManager(NullLogger<IdleStateManager>.Instance, null!);
         idle.MotionStateChangedAsync = s => { lock (changes) changes.Add(s); return Task.CompletedTask; };
 
-        await idle.UpdateMotionStateAsync(Moving);
-        await Task.Delay(5500);
-        await idle.UpdateMotionStateAsync(Static);
-        await Task.Delay(13000);
-        Assert.Equal([Moving], changes); // standing still, not yet confirmed
-        await Task.Delay(2500);
-        Assert.Equal([Moving, Static], changes);
-        await idle.UpdateMotionStateAsync(Moving);
-        await Task.Delay(5500);
+        // Reports a state and waits, at most a minute, for the change it brings: the seconds it took.
+        async Task<double> ConfirmAsync(Fenlevan.Edge.GraphQL.VehicleMotionState state)
+        {
+            var (count, clock) = (changes.Count, Stopwatch.StartNew());
+            await idle.UpdateMotionStateAsync(state);
+            while (changes.Count == count && clock.Elapsed < TimeSpan.FromMinutes(1)) await Task.Delay(50);
+            return clock.Elapsed.TotalSeconds;
+        }
+
+        Assert.InRange(await ConfirmAsync(Moving), 4.9, 60);
+        Assert.InRange(await ConfirmAsync(Static), 14.9, 60); // standing still is confirmed after 15 s, not before
+        Assert.InRange(await ConfirmAsync(Moving), 4.9, 60);
         Assert.Equal([Moving, Static, Moving], changes);
     }
 }

@@ -19,7 +19,6 @@ namespace Fenlevan.Edge.Tests;
 public class LoadDetectionTests
 {
     private const int W = 32, H = 20;
-    private const string AppState = "/etc/fenlevan/appstate.json";
     private static readonly Vector2[] Roi = [new(0, 0), new(W - 1, 0), new(W - 1, H - 1), new(0, H - 1)];
 
     /// <summary>A load fills the frame 1 m ahead; without it nothing is nearer than 10 m.</summary>
@@ -50,7 +49,7 @@ public class LoadDetectionTests
     [Fact]
     public async Task InCabTurnsLoadedThenEmptyIntoOnePickupAndOneDropoff()
     {
-        File.Delete(AppState);
+        ServerFactory.ClearAppState();
         using var factory = new ServerFactory();
         factory.Services.GetRequiredService<IDepthSegmentation>().Initialize(3.5f, 0.1f, false);
         var engine = ActivatorUtilities.CreateInstance<InCabLoadDetectionEngine>(factory.Services);
@@ -64,7 +63,7 @@ public class LoadDetectionTests
     [Fact]
     public async Task OnForksTurnsLoadedThenEmptyIntoOnePickupAndOneDropoff()
     {
-        File.Delete(AppState);
+        ServerFactory.ClearAppState();
         using var factory = new ServerFactory();
         var engine = ActivatorUtilities.CreateInstance<OnForksLoadDetectionEngine>(factory.Services);
         var eventState = factory.Services.GetRequiredService<VehicleEventState>();
@@ -78,7 +77,7 @@ public class LoadDetectionTests
     [Fact]
     public async Task OnForksRecoversAfterItsSubscriptionEnds()
     {
-        File.Delete(AppState);
+        ServerFactory.ClearAppState();
         const int front = 40000002;
         using var factory = new ServerFactory { Settings = { ["FeatureFlags:LoadDetectionCamera:DetectorType"] = "OnForks" } };
         var appState = factory.Services.GetRequiredService<IAppState>();
@@ -100,14 +99,15 @@ public class LoadDetectionTests
             Assert.Equal([VehiclePickedUpLoad], await LoadEventsAsync(factory, 1));
             // Turning the camera round restarts it, which ends the engine's subscription.
             await SetFront(RearFacing, -5);
-            while (pool.GetMode(front) == CameraInstance.CameraMode.Forward) await Task.Delay(200);
+            for (var i = 0; i < 150 && pool.GetMode(front) == CameraInstance.CameraMode.Forward; i++) await Task.Delay(200);
+            Assert.NotEqual(CameraInstance.CameraMode.Forward, pool.GetMode(front));
             await SetFront(ForwardFacing, -5);
             Assert.Equal([VehiclePickedUpLoad, VehicleDroppedOffLoad], await LoadEventsAsync(factory, 2));
         }
         finally
         {
             factory.Dispose();
-            File.Delete(AppState);
+            ServerFactory.ClearAppState();
         }
     }
 }

@@ -100,7 +100,7 @@ public class MappingTests
 
         var camera = new Camera(0);
         var init = new InitParameters { serialNumber = Serial, resolution = RESOLUTION.SVGA };
-        for (var i = 0; i < 120 && camera.Open(ref init) != ERROR_CODE.SUCCESS; i++) await Task.Delay(500); // another test's server may hold it
+        Assert.Equal(ERROR_CODE.SUCCESS, camera.Open(ref init)); // the tests run one at a time: no server holds it
         try
         {
             var tracking = new PositionalTrackingParameters();

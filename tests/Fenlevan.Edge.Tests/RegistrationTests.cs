@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Http.Json;
@@ -24,17 +25,31 @@ public class RegistrationTests
     private const string Setup = "mutation($input: SetupVehicleInput!) { setupVehicle(input: $input) { isSuccess } }";
 
     /// <summary>
-    /// Without the hosted transmitters, so the pass a test starts is the only one touching the rows.
+    /// Without the hosted transmitters, so the pass a test starts is the only one touching the rows;
+    /// it records the operation of each hub answer the client receives.
     /// </summary>
     private sealed class QuietServerFactory : ServerFactory
     {
+        public ConcurrentQueue<string> Answered { get; } = new();
+
         protected override void ConfigureWebHost(IWebHostBuilder builder)
         {
             base.ConfigureWebHost(builder);
             builder.ConfigureTestServices(s =>
             {
                 foreach (var d in s.Where(x => x.ImplementationType?.Name.EndsWith("Transmitter") == true).ToList()) s.Remove(d);
+                s.AddHttpClient("GraphQLClient").AddHttpMessageHandler(() => new Recorder(Answered));
             });
+        }
+    }
+
+    private sealed class Recorder(ConcurrentQueue<string> answered) : DelegatingHandler
+    {
+        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            var response = await base.SendAsync(request, cancellationToken);
+            answered.Enqueue(JsonDocument.Parse(await request.Content!.ReadAsStringAsync(cancellationToken)).RootElement.GetProperty("operationName").GetString()!);
+            return response;
         }
     }
 
@@ -101,7 +116,7 @@ public class RegistrationTests
         ServerFactory.ClearAppState();
         await new FileClientCredentialStore().SetClientCredentialsAsync(new ClientCredentials("id", "secret"));
         using var hub = new HubProcess(hubFails);
-        using var factory = StartServer(hub, quiet: true);
+        using var factory = (QuietServerFactory)StartServer(hub, quiet: true);
         try
         {
             using var scope = factory.Services.CreateScope();
@@ -118,9 +133,11 @@ public class RegistrationTests
                 ActivatorUtilities.CreateInstance<VehicleTelemetryTransmitter>(factory.Services)
             ];
             foreach (var transmitter in transmitters) await transmitter.StartAsync(CancellationToken.None);
-            for (var i = 0; i < 60 && (hubFails ? i < 6 : await context.VehicleEvents.AnyAsync(e => e.Id == eventId)
+            string[] passes = ["SaveVehicleEvents", "SaveVehicleTelemetry"];
+            for (var i = 0; i < 60 && (hubFails ? passes.Except(factory.Answered).Any() : await context.VehicleEvents.AnyAsync(e => e.Id == eventId)
                      || await context.VehicleTelemetry.AnyAsync(t => t.Id == telemetryId)); i++) await Task.Delay(500);
             foreach (var transmitter in transmitters) await transmitter.StopAsync(CancellationToken.None);
+            Assert.Empty(passes.Except(factory.Answered)); // each transmitter's pass reached the hub
 
             context.ChangeTracker.Clear();
             var state = await hub.StateAsync();

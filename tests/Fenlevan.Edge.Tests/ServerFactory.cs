@@ -35,6 +35,8 @@ public class ServerFactory : WebApplicationFactory<Fenlevan.Edge.Server.Program>
     /// </summary>
     public static void ClearAppState()
     {
+        // A machine that never ran the server has no folder to delete from.
+        if (!Directory.Exists("/etc/fenlevan")) return;
         foreach (var file in new[] { "clientcredentials.json", "appstate.json" }) File.Delete(Path.Combine("/etc/fenlevan", file));
     }
 

@@ -41,6 +41,7 @@ public class ServerTests
     [Fact]
     public async Task AssetBundleWithoutRegistrationFails()
     {
+        ServerFactory.ClearAppState();
         using var factory = new ServerFactory();
         var response = await factory.CreateClient().GetAsync("/api/assetbundles/vehicle/bundle");
         Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
