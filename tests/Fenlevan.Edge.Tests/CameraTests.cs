@@ -1,6 +1,8 @@
 using System.Diagnostics;
 using System.Net;
+using System.Net.Http.Json;
 using System.Numerics;
+using System.Text.Json;
 using Fenlevan.Edge.Server.Hardware;
 using Fenlevan.Edge.Server.Modules;
 using Fenlevan.Edge.Server.StateManagement.Models;
@@ -104,6 +106,42 @@ public class CameraTests
             Assert.InRange(c.Odometer - a.Odometer, arcMm * 0.9f, arcMm * 1.1f);
             var kph = (long)Math.Round(arcMm / 1000 / (c.T - a.T) * 3.6);
             Assert.InRange(c.Kph, kph - 1, kph + 1);
+        }
+        finally
+        {
+            ServerFactory.ClearAppState();
+        }
+    }
+
+    [Fact]
+    public async Task VehicleStatusSubscriptionFollowsTheStandInCamera()
+    {
+        ServerFactory.ClearAppState();
+        using var factory = new ServerFactory { Settings = { ["FeatureFlags:PoseCorrection"] = "1" } };
+        try
+        {
+            await factory.Services.GetRequiredService<IAppState>().Set(s => s.SetCamera(40000001, c => c.SetPositioningEnabled(true)), true);
+            using var request = new HttpRequestMessage(HttpMethod.Post, "/api/graphql")
+                { Content = JsonContent.Create(new { query = "subscription { vehicleStatus { odometer translation { x y z } } }" }) };
+            request.Headers.Accept.ParseAdd("text/event-stream");
+            using var cancel = new CancellationTokenSource(TimeSpan.FromSeconds(90));
+            using var response = await factory.CreateClient().SendAsync(request, HttpCompletionOption.ResponseHeadersRead, cancel.Token);
+            using var reader = new StreamReader(await response.Content.ReadAsStreamAsync(cancel.Token));
+
+            async Task<(long Odometer, Vector3 P)> NextAsync()
+            {
+                string line;
+                do line = await reader.ReadLineAsync(cancel.Token) ?? throw new EndOfStreamException(); while (!line.StartsWith("data:"));
+                var status = JsonDocument.Parse(line[5..]).RootElement.GetProperty("data").GetProperty("vehicleStatus");
+                var p = status.GetProperty("translation");
+                return (status.GetProperty("odometer").GetInt64(), new(p.GetProperty("x").GetSingle(), p.GetProperty("y").GetSingle(), p.GetProperty("z").GetSingle()));
+            }
+
+            // Over a metre or more of driving the translation moves about as far as the odometer counts.
+            var first = await NextAsync();
+            var last = first;
+            while (last.Odometer - first.Odometer < 1000) last = await NextAsync();
+            Assert.InRange(Vector3.Distance(first.P, last.P) * 1000 / (last.Odometer - first.Odometer), 0.9f, 1.1f);
         }
         finally
         {

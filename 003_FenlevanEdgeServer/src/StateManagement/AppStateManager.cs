@@ -7,6 +7,7 @@ using Fenlevan.Edge.Server.Extensions;
 using Fenlevan.Edge.Server.Hardware;
 using Fenlevan.Edge.Server.Hardware.Models;
 using Fenlevan.Edge.Server.Helpers;
+using Fenlevan.Edge.Server.Hubs;
 using Fenlevan.Edge.Server.Modules;
 using Fenlevan.Edge.Server.Options;
 using Fenlevan.Edge.Server.StateManagement.Models;
@@ -320,7 +321,7 @@ public partial class AppStateManager(
                 Rotation = _appState.VehicleRotation,
             };
 
-            return _eventSender.SendAsync(VehicleStatus.TOPIC, status);
+            return _eventSender.SendAsync(nameof(StatusHub.VehicleStatus), status);
         }
 
         return ValueTask.CompletedTask;
