@@ -187,10 +187,10 @@ public class Camera(int id)
         return ERROR_CODE.SUCCESS;
     }
 
-    /// <summary>The camera's height above the floor (the stand-in cameras are level).</summary>
+    /// <summary>The camera's height over the floor along the y-down axis: negative, the floor's y in the camera frame negated (the stand-in cameras are level).</summary>
     public ERROR_CODE FindFloorPlane(ref PlaneData plane, out float playerHeight, Quaternion priorQuat, Vector3 priorTrans)
     {
-        playerHeight = -_pose.Position.Y;
+        playerHeight = _pose.Position.Y;
         return _rig == null ? ERROR_CODE.CAMERA_NOT_INITIALIZED : ERROR_CODE.SUCCESS;
     }
 

@@ -1,6 +1,7 @@
 // Stand-in device for the stereo camera SDK `sl`: the simulated world all stand-in cameras share, and its settings.
 // A room 16 x 12 x 5 m with procedurally textured walls, floor and ceiling, two persons standing in it, and a vehicle
-// driving a circle of 3 m radius (with stops) that carries the cameras and, now and then, a load in front of it.
+// driving a circle of 3 m radius (with stops) that carries the cameras and two fork tines in front of it, on which,
+// now and then, a load rests.
 // Scene coordinates: metres, right-handed, x right, y down, z forward; floor at y = 0, yaw about +y.
 // Settings (environment):
 //   SL_STANDIN_CAMERAS      serial:MODEL:back|front,...  (default 40000001:ZED_X:back,40000002:ZED_X:front)
@@ -29,6 +30,8 @@ internal static class Scene
     public const float Radius = 3, PersonRadius = 0.25f, PersonHeight = 1.75f;
     public static readonly Vector3[] Persons = [new(-2, 0, 5), new(6, 0, -2)];
     private static readonly Vector3 LoadMin = new(-0.6f, -1.45f, 1.6f), LoadMax = new(0.6f, -0.15f, 2.8f);
+    /// <summary>The fork tines, 12 cm wide and 5 cm thick, their tops level with the load's bottom, 0.15 m above the floor.</summary>
+    private static readonly (Vector3 Min, Vector3 Max)[] Tines = [(new(-0.37f, -0.15f, 1.3f), new(-0.25f, -0.1f, 2.8f)), (new(0.25f, -0.15f, 1.3f), new(0.37f, -0.1f, 2.8f))];
 
     private static readonly Stopwatch Clock = Stopwatch.StartNew();
     private static readonly long EpochNs = (DateTime.UtcNow - DateTime.UnixEpoch).Ticks * 100;
@@ -86,22 +89,24 @@ internal static class Scene
             if (tc > 0 && tc < t && cx * cx + cz * cz <= PersonRadius * PersonRadius) { t = tc; bgra = Pack(new(90, 60, 40)); }
         }
 
-        if (w.Load)
-        {
-            var inv = Quaternion.Inverse(w.Rotation);
-            var lo = Vector3.Transform(o - w.Position, inv);
-            var ld = Vector3.Transform(d, inv);
-            Vector3 t1 = (LoadMin - lo) / ld, t2 = (LoadMax - lo) / ld, tn = Vector3.Min(t1, t2), tf = Vector3.Max(t1, t2);
-            float near = MathF.Max(tn.X, MathF.Max(tn.Y, tn.Z)), far = MathF.Min(tf.X, MathF.Min(tf.Y, tf.Z));
-            if (near <= far && near > 0 && near < t)
-            {
-                t = near;
-                var q = lo + near * ld;
-                var box = new Vector3(190, 150, 100);
-                bgra = near == tn.Y ? Surface(box, q.X, q.Z, 6) : near == tn.X ? Surface(0.8f * box, q.Z, q.Y, 7) : Surface(0.9f * box, q.X, q.Y, 8);
-            }
-        }
+        // The tines, and the load while on board, in the vehicle's coordinates.
+        var inv = Quaternion.Inverse(w.Rotation);
+        var lo = Vector3.Transform(o - w.Position, inv);
+        var ld = Vector3.Transform(d, inv);
+        foreach (var (min, max) in Tines) Box(lo, ld, min, max, new(110, 110, 115), 9, ref t, ref bgra);
+        if (w.Load) Box(lo, ld, LoadMin, LoadMax, new(190, 150, 100), 6, ref t, ref bgra);
         return t;
+    }
+
+    /// <summary>A box hit from o along d (vehicle coordinates) nearer than t: t becomes its distance, bgra the colour of its face.</summary>
+    private static void Box(Vector3 o, Vector3 d, Vector3 min, Vector3 max, Vector3 rgb, int id, ref float t, ref uint bgra)
+    {
+        Vector3 t1 = (min - o) / d, t2 = (max - o) / d, tn = Vector3.Min(t1, t2), tf = Vector3.Max(t1, t2);
+        float near = MathF.Max(tn.X, MathF.Max(tn.Y, tn.Z)), far = MathF.Min(tf.X, MathF.Min(tf.Y, tf.Z));
+        if (near > far || near <= 0 || near >= t) return;
+        t = near;
+        var q = o + near * d;
+        bgra = near == tn.Y ? Surface(rgb, q.X, q.Z, id) : near == tn.X ? Surface(0.8f * rgb, q.Z, q.Y, id + 1) : Surface(0.9f * rgb, q.X, q.Y, id + 2);
     }
 
     private static uint Floor(float u, float v) =>

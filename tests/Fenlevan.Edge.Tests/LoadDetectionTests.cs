@@ -75,6 +75,45 @@ public class LoadDetectionTests
     }
 
     [Fact]
+    public async Task SetupStoresTheForkHeightTheFrontCameraMeasuresInItsForkRegion()
+    {
+        ServerFactory.ClearAppState();
+        const uint front = 40000002;
+        Vector2[] tines = [new(300, 540), new(660, 540), new(660, 599), new(300, 599)];
+        using var hub = new HubProcess();
+        using var factory = new ServerFactory { Settings = { ["GraphQLClient:Endpoint"] = hub.Url + "/graphql", ["Authentication:Authority"] = hub.Url + "/" } };
+        var pool = factory.Services.GetRequiredService<CameraPool>();
+        try
+        {
+            // The unconfigured camera measures once it has found the floor (50 frames).
+            float? measured = null;
+            for (var i = 0; i < 120 && (measured = pool.GetDefaultCamera(front)?.GetForkHeight(tines)) == null; i++) await Task.Delay(500);
+            var result = await factory.GraphQLAsync("mutation($i: SetupVehicleInput!) { setupVehicle(input: $i) { isSuccess } }", new
+            {
+                i = new
+                {
+                    name = "Forks", vehicleTypeId = "3a9d7e10-5b2f-4c61-8d0e-2c4b6a8e2001", siteId = "d4c8a2e6-1b3f-4d5a-9e7c-4f0b2d6a4001", length = 3, width = 1.5, height = 2,
+                    cameraSetups = new object[]
+                    {
+                        new { serialNumber = 40000001, positioningEnabled = true, orientation = "REAR_FACING", offset = new { x = 0.75, y = 2, z = 0.7 } },
+                        new { serialNumber = front, positioningEnabled = false, orientation = "FORWARD_FACING", offset = new { x = 0.75, y = 1.2, z = 1.5 }, forkRoi = tines }
+                    }
+                }
+            });
+            Assert.True(result.GetProperty("data").GetProperty("setupVehicle").GetProperty("isSuccess").GetBoolean(), result.ToString());
+
+            // The tines' tops lie 1.05 m under the camera (y down), 0.15 m over the floor.
+            var stored = factory.Services.GetRequiredService<IAppState>().CameraConfigurations.Single(c => c.SerialNumber == front).ForkHeight;
+            Assert.Equal(measured!.Value, stored!.Value, 0.001f);
+            Assert.InRange(stored.Value, 1.0f, 1.1f);
+        }
+        finally
+        {
+            ServerFactory.ClearAppState();
+        }
+    }
+
+    [Fact]
     public async Task OnForksRecoversAfterItsSubscriptionEnds()
     {
         ServerFactory.ClearAppState();

@@ -126,4 +126,7 @@ public class CameraPool(
 
     public PositioningCameraInstance? GetPositioningCamera(uint serialNumber)
         => _cameras.TryGetValue(serialNumber, out var camera) ? camera.Instance as PositioningCameraInstance : null;
+
+    public DefaultCameraInstance? GetDefaultCamera(uint serialNumber)
+        => _cameras.TryGetValue(serialNumber, out var camera) ? camera.Instance as DefaultCameraInstance : null;
 }
