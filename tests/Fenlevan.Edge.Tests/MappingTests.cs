@@ -148,11 +148,12 @@ public class MappingTests
                 translation = corrected.Translation - Vector3.Transform(truth.Translation, rotation);
             }
 
-            // The first fix is shifted by motion measured in the still wrong frame; later ones are not.
             Assert.True(fixes.Count >= 2, $"{fixes.Count} fixes");
-            var (last, actual) = fixes[^1];
-            Assert.InRange(Vector3.Distance(last.Translation, actual.Translation), 0, 0.05f);
-            Assert.InRange(2 * MathF.Acos(MathF.Min(1, MathF.Abs(Quaternion.Dot(last.Rotation, actual.Rotation)))) * 180 / MathF.PI, 0, 0.5f);
+            foreach (var (fix, actual) in fixes)
+            {
+                Assert.InRange(Vector3.Distance(fix.Translation, actual.Translation), 0, 0.05f);
+                Assert.InRange(2 * MathF.Acos(MathF.Min(1, MathF.Abs(Quaternion.Dot(fix.Rotation, actual.Rotation)))) * 180 / MathF.PI, 0, 0.5f);
+            }
         }
         finally
         {

@@ -28,8 +28,9 @@ public class PoseCluster
     public void ApplyMotion(Vector3 translation, Quaternion rotation) {
         foreach (var pose in Poses) {
             // Mutates the stored AbsolutePose objects in place, so any other holder of these
-            // instances sees the shift too.
-            pose.Translation += translation;
+            // instances sees the shift too. The step is in the body frame of the previous odometry
+            // pose, so each pose takes it in its own frame.
+            pose.Translation += Vector3.Transform(translation, pose.Rotation);
             pose.Rotation = rotation * pose.Rotation;
         }
         Update();

@@ -4,7 +4,7 @@ using System.Numerics;
 namespace Fenlevan.Edge.Algorithm.Helpers;
 
 /// <summary>
-/// Groups absolute pose estimates into clusters that are shifted by each frame's odometry delta,
+/// Groups absolute pose estimates into clusters that are moved by each frame's odometry step,
 /// and accepts the mean pose of a dominant cluster once it is large and tight enough.
 /// </summary>
 public class PoseConsensusFilter
@@ -38,9 +38,11 @@ public class PoseConsensusFilter
         Quaternion deltaRotation = Quaternion.Identity;
 
         if (_lastVoTranslation is not null && _lastVoRotation is not null) {
-            deltaTranslation = translation - _lastVoTranslation.Value;
+            // The step in the body frame of the last odometry pose: each cluster pose applies it in
+            // its own frame, so it holds whether or not the odometry frame agrees with the map yet.
+            deltaTranslation = Vector3.Transform(translation - _lastVoTranslation.Value, Quaternion.Inverse(_lastVoRotation.Value));
             // Pre-multiplying applies this delta in the same order ApplyMotion uses, so cluster
-            // poses follow the odometry frame.
+            // poses turn as the odometry does.
             deltaRotation = rotation * Quaternion.Inverse(_lastVoRotation.Value); // Relative rotation between frames
         }
 
@@ -58,8 +60,8 @@ public class PoseConsensusFilter
     bool isLocalized,
     float relaxedTranslationThreshold = 1.8f,
     float relaxedRotationThreshold = 7.0f) {
-        // Clusters are moved before matching so their means are compared against the new pose in
-        // the current odometry frame.
+        // Clusters are moved before matching so their means are compared against the new pose at
+        // this frame's instant.
         var (dt, dr) = CalculateDeltas(voTranslation, voRotation);
         foreach (var cluster in _clusters)
             cluster.ApplyMotion(dt, dr);

@@ -28,6 +28,21 @@ public class PoseFilterTests
     }
 
     [Fact]
+    public void ConsensusMovesMapCandidatesByOdometryTakenInTheirOwnFrame()
+    {
+        // The map is turned 90 degrees about Y from the odometry's start-up frame: a step along the
+        // odometry's z is a step along the map's x.
+        var filter = new PoseConsensusFilter();
+        var yaw90 = Quaternion.CreateFromYawPitchRoll(MathF.PI / 2, 0, 0);
+        PoseConsensusResult result = null!;
+        for (var k = 0; k < 4; k++)
+            result = filter.EvaluatePose(new AbsolutePose(new Vector3(10 + k, 0, 5), yaw90, 0.9), new Vector3(0, 0, k), Quaternion.Identity, k, false);
+
+        Assert.True(result.Success);
+        Assert.InRange(Vector3.Distance(result.Pose!.Translation, new Vector3(13, 0, 5)), 0, 0.01f);
+    }
+
+    [Fact]
     public void EkfCorrectionPullsTowardTheFixAndRejectsAFarOutlier()
     {
         var ekf = new Se3ErrorStateEkf(Vector3.Zero, Quaternion.Identity,
