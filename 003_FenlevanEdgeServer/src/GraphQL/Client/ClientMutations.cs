@@ -95,9 +95,12 @@ public class ClientMutations
                     c.SetOffset(camera.Offset);
                     c.SetOrientation(camera.Orientation);
                     c.SetRotation(GetRotation(camera.Orientation));
-                    if (camera.ForkRoi is not null) c.SetForkRoi(camera.ForkRoi);
-                    // Measured now, while the camera still runs unconfigured, as a default camera.
-                    if (camera.ForkRoi is not null) c.SetForkHeight(cameraPool.GetDefaultCamera((uint)camera.SerialNumber)?.GetForkHeight(camera.ForkRoi));
+                    if (camera.ForkRoi is not null)
+                    {
+                        c.SetForkRoi(camera.ForkRoi);
+                        // Measured now, while the camera still runs unconfigured, as a default camera.
+                        c.SetForkHeight(cameraPool.GetDefaultCamera((uint)camera.SerialNumber)?.GetForkHeight(camera.ForkRoi));
+                    }
                 });
             }
         }, force: true);
