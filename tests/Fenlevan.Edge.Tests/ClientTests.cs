@@ -12,18 +12,13 @@ namespace Fenlevan.Edge.Tests;
 
 public class ClientTests
 {
-    private static ServerFactory StartServer(HubProcess hub) => new()
-    {
-        Settings = { ["GraphQLClient:Endpoint"] = hub.Url + "/graphql", ["Authentication:Authority"] = hub.Url + "/" }
-    };
-
     [Fact]
     public async Task CustomersComeSortedAndVehicleTypesAreStoredWithTheirBundles()
     {
         foreach (var dir in new[] { "3001", "3002" }.Select(n => "/etc/fenlevan/assetbundles/b7e2c4d1-9f3a-4e08-a1c5-3d6f8b0a" + n).Where(Directory.Exists))
             Directory.Delete(dir, true);
         using var hub = new HubProcess();
-        using var factory = StartServer(hub);
+        using var factory = new ServerFactory().UseHub(hub);
 
         var customers = (await factory.GraphQLAsync("{ customers { id name } }")).GetProperty("data").GetProperty("customers");
         Assert.Equal(["Acme Storage", "Contoso Freight", "Northwind Logistics"], customers.EnumerateArray().Select(c => c.GetProperty("name").GetString()));
@@ -39,7 +34,7 @@ public class ClientTests
     public async Task HubErrorReachesTheCallerAsAnError()
     {
         using var hub = new HubProcess(fail: true);
-        using var factory = StartServer(hub);
+        using var factory = new ServerFactory().UseHub(hub);
         var result = await factory.GraphQLAsync("{ customers { id name } }");
         Assert.True(result.TryGetProperty("errors", out var errors) && errors.GetArrayLength() > 0, result.ToString());
     }

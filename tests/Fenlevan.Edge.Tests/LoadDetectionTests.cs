@@ -81,7 +81,7 @@ public class LoadDetectionTests
         const uint front = 40000002;
         Vector2[] tines = [new(300, 540), new(660, 540), new(660, 599), new(300, 599)];
         using var hub = new HubProcess();
-        using var factory = new ServerFactory { Settings = { ["GraphQLClient:Endpoint"] = hub.Url + "/graphql", ["Authentication:Authority"] = hub.Url + "/" } };
+        using var factory = new ServerFactory().UseHub(hub);
         var pool = factory.Services.GetRequiredService<CameraPool>();
         try
         {

@@ -56,10 +56,7 @@ public class MappingTests
             query = "mutation($i: SaveVoxelMapFeaturesInput!) { saveVoxelMapFeatures(input: $i) { errors { message } } }",
             variables = new { i = new { siteId = SiteId, voxelMapId = 1, features = new[] { deleted } } }
         });
-        using var factory = new Server
-        {
-            Settings = { ["GraphQLClient:Endpoint"] = hub.Url + "/graphql", ["Authentication:Authority"] = hub.Url + "/", ["FeatureFlags:PoseCorrection"] = "1" }
-        };
+        using var factory = new Server { Settings = { ["FeatureFlags:PoseCorrection"] = "1" } }.UseHub(hub);
         try
         {
             var setup = await factory.GraphQLAsync("mutation($input: SetupVehicleInput!) { setupVehicle(input: $input) { isSuccess } }", new

@@ -53,14 +53,6 @@ public class RegistrationTests
         }
     }
 
-    private static ServerFactory StartServer(HubProcess hub, bool quiet = false)
-    {
-        var factory = quiet ? new QuietServerFactory() : new ServerFactory();
-        factory.Settings["GraphQLClient:Endpoint"] = hub.Url + "/graphql";
-        factory.Settings["Authentication:Authority"] = hub.Url + "/";
-        return factory;
-    }
-
     private static object Input(string name, params bool[] positioning) => new
     {
         name, vehicleTypeId = VehicleTypeId, siteId = SiteId, length = 3, width = 1.5, height = 2,
@@ -76,7 +68,7 @@ public class RegistrationTests
     {
         ServerFactory.ClearAppState();
         using var hub = new HubProcess();
-        using var factory = StartServer(hub);
+        using var factory = new ServerFactory().UseHub(hub);
         try
         {
             var registered = await factory.GraphQLAsync("{ isClientRegistered }");
@@ -116,7 +108,8 @@ public class RegistrationTests
         ServerFactory.ClearAppState();
         await new FileClientCredentialStore().SetClientCredentialsAsync(new ClientCredentials("id", "secret"));
         using var hub = new HubProcess(hubFails);
-        using var factory = (QuietServerFactory)StartServer(hub, quiet: true);
+        using var factory = new QuietServerFactory();
+        factory.UseHub(hub);
         try
         {
             using var scope = factory.Services.CreateScope();

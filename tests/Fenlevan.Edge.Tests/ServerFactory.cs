@@ -40,6 +40,16 @@ public class ServerFactory : WebApplicationFactory<Fenlevan.Edge.Server.Program>
         foreach (var file in new[] { "clientcredentials.json", "appstate.json" }) File.Delete(Path.Combine("/etc/fenlevan", file));
     }
 
+    /// <summary>
+    /// Points the hub client at the stand-in hub.
+    /// </summary>
+    public ServerFactory UseHub(HubProcess hub)
+    {
+        Settings["GraphQLClient:Endpoint"] = hub.Url + "/graphql";
+        Settings["Authentication:Authority"] = hub.Url + "/";
+        return this;
+    }
+
     public async Task<JsonElement> GraphQLAsync(string query, object? variables = null)
     {
         var response = await CreateClient().PostAsJsonAsync("/api/graphql", new { query, variables });
