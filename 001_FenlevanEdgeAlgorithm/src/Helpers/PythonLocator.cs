@@ -96,8 +96,17 @@ public static class PythonLocator
 
         // Highest versioned full .so: libpython3.x.so
         return paths
-            .OrderByDescending(f => f, StringComparer.OrdinalIgnoreCase)
+            .OrderByDescending(f => PythonSoVersion(f))
+            .ThenByDescending(f => Path.GetFileName(f), StringComparer.OrdinalIgnoreCase)
             .First();
+    }
+
+    private static Version PythonSoVersion(string path) {
+        var m = Regex.Match(Path.GetFileName(path), @"^libpython(\d+)\.(\d+)", RegexOptions.IgnoreCase);
+        if (m.Success && int.TryParse(m.Groups[1].Value, out int major) && int.TryParse(m.Groups[2].Value, out int minor)) {
+            return new Version(major, minor);
+        }
+        return new Version(0, 0);
     }
 
     /// <summary>
