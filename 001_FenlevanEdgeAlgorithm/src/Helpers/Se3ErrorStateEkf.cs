@@ -133,9 +133,11 @@ namespace Fenlevan.Edge.Algorithm.Helpers
             System.Numerics.Quaternion rawDqQ =
                 System.Numerics.Quaternion.Multiply(measQ,
                    System.Numerics.Quaternion.Inverse(this.Orientation));
+            if (rawDqQ.W < 0f)
+                rawDqQ = System.Numerics.Quaternion.Negate(rawDqQ);
             // Small-angle rotation vector is twice the vector part of the relative quaternion; it
-            // grows less accurate as the error angle grows and does not force w ≥ 0, so the sign
-            // of the quaternion affects the result.
+            // grows less accurate as the error angle grows, and w is kept non-negative so the
+            // shorter rotation is used.
             System.Numerics.Vector3 rawDth = new System.Numerics.Vector3(rawDqQ.X, rawDqQ.Y, rawDqQ.Z) * 2f;
 
             //3) build 6×1 innovation vector
