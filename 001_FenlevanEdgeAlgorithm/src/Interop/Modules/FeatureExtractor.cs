@@ -174,7 +174,7 @@ public class FeatureExtractor : PythonModuleBase, IFeatureExtractor
             // imread yields None for unreadable files; an empty list is returned rather than
             // raising.
             if (tempImg == null || tempImg.ndim == null) return [];
-            tempImg = _cv2.cvtColor(tempImg, _cv2.COLOR_RGB2BGR);
+            if (tempImg.ndim == 3) tempImg = _cv2.cvtColor(tempImg, _cv2.COLOR_RGB2BGR);
 
             int width = (int)tempImg.shape[1];
             int height = (int)tempImg.shape[0];
