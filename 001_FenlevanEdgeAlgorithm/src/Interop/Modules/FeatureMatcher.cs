@@ -82,6 +82,7 @@ public class FeatureMatcher<TQuery, TTrain> : IFeatureMatcher<TQuery, TTrain>
         }
         catch (PythonException ex)
         {
+            _trainFeatures = Array.Empty<TTrain>();
             // Formatting the traceback calls into Python, so the GIL is taken again in the
             // handler.
             string pyStackTrace;
