@@ -39,11 +39,11 @@ public class PoseDriftCorrector
             return;
 
         PoseNode used = Nodes.Last();
-        // Before the first correction every node qualifies. First throws InvalidOperationException
-        // when no node is newer than the last correction.
+        // Before the first correction every node qualifies. When no node is newer than the last
+        // correction, the newest node is used as the start.
         PoseNode found = Nodes.Where(x => x.Timestamp > _lastCorrection)
             .OrderBy(x => x.Confidence)
-            .First();
+            .FirstOrDefault() ?? used;
         int driftStartIndex = Nodes.IndexOf(found);
 
         // Drift is measured against the newest pose, which afterwards is set exactly to the
