@@ -26,8 +26,11 @@ public static class HostApplicationBuilderExtensions
                 concurrencyOptions.WalAutoCheckpoint = 1000;
             });
             
-            // Logs include parameter values.
-            options.EnableSensitiveDataLogging();
+            // Logs include parameter values in development only.
+            if (builder.Environment.IsDevelopment())
+            {
+                options.EnableSensitiveDataLogging();
+            }
             
             // Turns provider errors into typed constraint exceptions.
             options.UseExceptionProcessor();
