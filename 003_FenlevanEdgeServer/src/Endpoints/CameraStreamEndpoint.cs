@@ -212,8 +212,11 @@ public static class CameraStreamEndpoint
             {
                 // Gracefully handle client disconnect
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Console.WriteLine($"Camera stream {id} failed: {ex}");
+                if (!context.Response.HasStarted)
+                    context.Response.StatusCode = 500;
             }
         });
     }
