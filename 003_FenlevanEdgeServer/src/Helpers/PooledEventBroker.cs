@@ -222,6 +222,7 @@ public class PooledEventBroker<T, TImplementation>
         private readonly ObjectPool<TImplementation> _pool;
         private int _consumers;
         private bool _dispatched;
+        private int _returned;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="Context"/> class.
@@ -281,7 +282,10 @@ public class PooledEventBroker<T, TImplementation>
 
         private void ReturnToPool()
         {
-            _pool.Return(_data);
+            if (Interlocked.Exchange(ref _returned, 1) == 0)
+            {
+                _pool.Return(_data);
+            }
         }
     }
 }
