@@ -2,6 +2,8 @@ using System.Net;
 using Fenlevan.Edge.Server.Database;
 using Fenlevan.Edge.Server.Database.Models;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Fenlevan.Edge.Tests;
@@ -36,6 +38,28 @@ public class ServerTests
         await context.SaveChangesAsync();
         context.ChangeTracker.Clear();
         Assert.Equal("v1", (await context.AssetBundles.SingleAsync()).Bundle.ETag);
+    }
+
+    /// <summary>
+    /// The server's database file, before the server starts.
+    /// </summary>
+    private static ApplicationDbContext OpenFile(ServerFactory factory) =>
+        new(new DbContextOptionsBuilder<ApplicationDbContext>().UseSqlite($"Data Source={factory.DatabaseFile};Pooling=false", o => o.MigrationsHistoryTable("migrations_history")).Options);
+
+    [Fact]
+    public async Task StartMigratesAFileWhoseEventsPredateEventProperties()
+    {
+        using var factory = new ServerFactory();
+        var idleStart = Guid.NewGuid();
+        await using (var older = OpenFile(factory))
+        {
+            await older.GetService<IMigrator>().MigrateAsync("AddedSiteAndVoxel");
+            await older.Database.ExecuteSqlAsync($"INSERT INTO VehicleEvents (Id, Type, Timestamp) VALUES ({idleStart}, {(int)VehicleEventType.VehicleIdleStart}, {DateTime.UtcNow})");
+        }
+
+        using var scope = factory.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        Assert.Empty((await context.VehicleEvents.SingleAsync(e => e.Id == idleStart)).Properties);
     }
 
     [Fact]

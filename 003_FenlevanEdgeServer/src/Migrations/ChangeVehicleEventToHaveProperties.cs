@@ -34,7 +34,7 @@ namespace Fenlevan.Edge.Server.Migrations
             SET Properties = CASE Type 
             	WHEN 3 THEN json_object('username', Username, 'is_resume_session', IsResumeSession)
             	WHEN 4 THEN json_object('username', Username, 'initiated_by_user', InitiatedByUser)
-            	ELSE NULL END
+            	ELSE '{}' END
             """);
 
             // Dropping columns in SQLite makes EF Core rebuild the table, so each drop copies
