@@ -199,7 +199,14 @@ public class VoxelFeatureManager(
 
 					// Returns only when both tasks finish, which happens on a site change or at
 					// shutdown. The loop then waits for the next reload signal.
-					await Task.WhenAll(tasksToRun);
+					try
+					{
+						await Task.WhenAll(tasksToRun);
+					}
+					catch (OperationCanceledException) when (!stoppingToken.IsCancellationRequested)
+					{
+						logger.LogInformation("Site changed while syncing Voxel Map");
+					}
 				}
 			}
 		}
