@@ -138,49 +138,56 @@ public partial class AppStateManager(
                         var data = context.Data;
 
 
-                        var vehiclePosition = CalculateVehiclePositionFromCameraPosition(data.Position);
-
-                        step = 1;
-
-                        // All per-frame values go in one Set call so readers see them as a set.
-                        await _appState.Set(c =>
+                        try
                         {
-                            c.SetCameraSessionId(data.SessionId);
-                            c.SetVehiclePosition(vehiclePosition?.Translation, vehiclePosition?.Rotation);
-                            c.SetIsLocalized(data.IsLocalized);
-                            c.SetSpeedKph(data.SpeedKph);
-                            c.SetOdometryDistance(data.OdometerDistance);
-                            c.SetMotionState(data.MotionState);
-                        }, false);
+                            var vehiclePosition = CalculateVehiclePositionFromCameraPosition(data.Position);
 
-                        step = 2;
+                            step = 1;
 
-                        await _vehicleTelemetryProducer.CreateTelemetryAsync(data, vehiclePosition, _appState.HasLoad, _appState.Username);
+                            // All per-frame values go in one Set call so readers see them as a set.
+                            await _appState.Set(c =>
+                            {
+                                c.SetCameraSessionId(data.SessionId);
+                                c.SetVehiclePosition(vehiclePosition?.Translation, vehiclePosition?.Rotation);
+                                c.SetIsLocalized(data.IsLocalized);
+                                c.SetSpeedKph(data.SpeedKph);
+                                c.SetOdometryDistance(data.OdometerDistance);
+                                c.SetMotionState(data.MotionState);
+                            }, false);
 
-                        step = 3;
+                            step = 2;
 
-                        await _idleStateManager.UpdateMotionStateAsync(data.MotionState);
+                            await _vehicleTelemetryProducer.CreateTelemetryAsync(data, vehiclePosition, _appState.HasLoad, _appState.Username);
 
-                        step = 4;
+                            step = 3;
 
-                        await PublishStatusUpdateIfRequiredAsync();
+                            await _idleStateManager.UpdateMotionStateAsync(data.MotionState);
 
-                        step = 5;
+                            step = 4;
 
-                        // The alert runs last; when disabled, the beeper is never started or
-                        // stopped from here.
-                        if (!_featureFlags.BeepConfig.DisableAlert)
-                        {
-                            PersonAlert(data.DetectedObjects);
+                            await PublishStatusUpdateIfRequiredAsync();
+
+                            step = 5;
+
+                            // The alert runs last; when disabled, the beeper is never started or
+                            // stopped from here.
+                            if (!_featureFlags.BeepConfig.DisableAlert)
+                            {
+                                PersonAlert(data.DetectedObjects);
+                            }
+
+                            var elapsed = Stopwatch.GetElapsedTime(start);
+
+                            // Only frames slower than 500 ms are logged, to keep the log quiet at
+                            // normal frame rates.
+                            if (elapsed > TimeSpan.FromMilliseconds(500))
+                            {
+                                LogHandleFrameDuration(data.Frame, elapsed.TotalMilliseconds);
+                            }
                         }
-
-                        var elapsed = Stopwatch.GetElapsedTime(start);
-
-                        // Only frames slower than 500 ms are logged, to keep the log quiet at
-                        // normal frame rates.
-                        if (elapsed > TimeSpan.FromMilliseconds(500))
+                        catch (Exception exc) when (exc is not OperationCanceledException)
                         {
-                            LogHandleFrameDuration(data.Frame, elapsed.TotalMilliseconds);
+                            _logger.LogError(exc, "Error occured while handling frame at step {step}", step);
                         }
                     }
                 }
@@ -290,10 +297,10 @@ public partial class AppStateManager(
         // rotation are stored.
         if (position is null) return null;
 
-        var translation = position.Translation + _translationTransformation;
-        // The translation offset is added in world axes without being rotated by the pose, and the
+        // The translation offset is rotated into vehicle axes before being added, and the
         // rotation removes the mounting rotation.
         var rotation = position.Rotation * _rotationTransformation;
+        var translation = position.Translation + Vector3.Transform(_translationTransformation, rotation);
 
         return new Spatial.Position(position.CoordinateSystem, translation, rotation);
     }
