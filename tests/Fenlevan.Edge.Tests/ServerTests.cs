@@ -63,6 +63,42 @@ public class ServerTests
     }
 
     [Fact]
+    public async Task StartAfterARunWithoutItsStopEventKeepsTheNewStartsCorrelationKey()
+    {
+        // A run that ended without its stop event leaves its start's key and a powered-on state.
+        var previousStart = Guid.NewGuid();
+        Directory.CreateDirectory("/etc/fenlevan");
+        await File.WriteAllTextAsync("/etc/fenlevan/appstate.json", """{ "IsPoweredOn": true }""");
+        try
+        {
+            using var factory = new ServerFactory();
+            await using (var previousRun = OpenFile(factory))
+            {
+                await previousRun.Database.MigrateAsync();
+                previousRun.VehicleEventCorrelations.Add(new VehicleEventCorrelation(VehicleEventType.ApplicationStarted, previousStart));
+                await previousRun.SaveChangesAsync();
+            }
+
+            using var scope = factory.Services.CreateScope();
+            var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+            Server.Modules.Models.VehicleEvent? started;
+            for (var wait = 0; (started = await context.VehicleEvents.AsNoTracking().SingleOrDefaultAsync(e => e.Type == VehicleEventType.ApplicationStarted)) is null && wait < 300; wait++)
+            {
+                await Task.Delay(100);
+            }
+
+            Assert.NotNull(started);
+            Assert.Equal(previousStart, (await context.VehicleEvents.SingleAsync(e => e.Type == VehicleEventType.ApplicationStopped)).CorrelationKey);
+            var correlation = await context.VehicleEventCorrelations.AsNoTracking().SingleOrDefaultAsync(c => c.Type == VehicleEventType.ApplicationStarted);
+            Assert.Equal(started.CorrelationKey, correlation?.CorrelationKey);
+        }
+        finally
+        {
+            ServerFactory.ClearAppState();
+        }
+    }
+
+    [Fact]
     public async Task AssetBundleWithoutRegistrationFails()
     {
         ServerFactory.ClearAppState();

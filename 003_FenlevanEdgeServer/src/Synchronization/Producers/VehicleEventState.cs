@@ -196,6 +196,11 @@ namespace Fenlevan.Edge.Server.Synchronization.Producers
                     vehicleEvent.CorrelationKey = Guid.CreateVersion7();
 
                     var correlation = new VehicleEventCorrelation(type, vehicleEvent.CorrelationKey.Value);
+                    // A row of this type already marked for removal in this work item is dropped
+                    // from tracking, so the later save does not delete the upserted key.
+                    var pendingEntry = _db.ChangeTracker.Entries<VehicleEventCorrelation>().FirstOrDefault(e => e.Entity.Type == type);
+                    if (pendingEntry != null)
+                        pendingEntry.State = EntityState.Detached;
                     await _db.VehicleEventCorrelations
                         .Upsert(correlation)
                         .On(x => x.Type)
