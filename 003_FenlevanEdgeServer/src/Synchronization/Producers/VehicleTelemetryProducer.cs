@@ -67,7 +67,14 @@ namespace Fenlevan.Edge.Server.Synchronization.Producers
                     (int)data.MotionState);
 
                 _database.VehicleTelemetry.Add(telemetry);
-                await _database.SaveChangesAsync();
+                try
+                {
+                    await _database.SaveChangesAsync();
+                }
+                finally
+                {
+                    _database.Entry(telemetry).State = EntityState.Detached;
+                }
             }
         }
 
