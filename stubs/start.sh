@@ -19,5 +19,5 @@ while [ ! -e /tmp/fenlevan-rfid ]; do sleep 0.1; done
 # The stand-in cameras: a box in front of the front camera for half of each minute; their motion
 # is exact, so no pose scale correction.
 export SL_STANDIN_LOAD_PERIOD=60 FeatureFlags__PoseCorrection=1
-cd 003_FenlevanEdgeServer
+cd Fenlevan.Edge.Server
 Rfid__Port=/tmp/fenlevan-rfid dotnet bin/Debug/net10.0/Fenlevan.Edge.Server.dll --urls http://127.0.0.1:5000 "$@"
