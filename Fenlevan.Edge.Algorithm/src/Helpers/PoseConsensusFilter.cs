@@ -115,15 +115,14 @@ public class PoseConsensusFilter
                 float proximityWeight = CalculateProximityWeight(dist);
 
                 float countRatio = (float)c.Poses.Count / requiredMin;
-                float countScore = countRatio;
 
-                // Despite the name, this adds a bonus only once the count ratio exceeds 1.2, e.g.
-                // ratio 2.0 adds 0.8 * 0.6 = 0.48.
-                float belowMinCountPenalty = Math.Max(0f, countRatio - 1.2f);
+                // A bonus only once the count ratio exceeds 1.2, e.g. ratio 2.0 adds 0.8 * 0.6 =
+                // 0.48.
+                float excessCountBonus = Math.Max(0f, countRatio - 1.2f);
 
                 float combinedScore =
-                    countScore
-                    + belowMinCountPenalty * 0.6f
+                    countRatio
+                    + excessCountBonus * 0.6f
                     + proximityWeight - 1.0f;
 
                 // Keeps the previous winner selected when scores are close, preventing flipping
@@ -206,12 +205,9 @@ public class PoseConsensusFilter
     }
 
     private static float CalculateDistanceMultiplier(float distance) {
-        const float close = 8f;
-        const float far = 30f;
-
         // Zero penalty up to 8 m, quadratic up to 30 m; e.g. 19 m normalizes to 0.5, squared 0.25,
         // result 1.325.
-        float normalized = (distance - close) / (far - close);
+        float normalized = (distance - PENALTY_START) / (PENALTY_FULL - PENALTY_START);
         normalized = Math.Clamp(normalized, 0f, 1f);
         normalized = normalized * normalized;
 

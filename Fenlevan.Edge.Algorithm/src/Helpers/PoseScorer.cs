@@ -24,8 +24,8 @@ public static class PoseScorer
             // Zip pairs projections with observations by position, so both sequences must share
             // order; extras in the longer one are ignored.
             double mean_reproj_error = Math.Sqrt(
-                proj.ImagePoints.Zip(observed, (p, u) =>
-                    (p.u - u.X) * (p.u - u.X) + (p.v - u.Y) * (p.v - u.Y))
+                proj.ImagePoints.Zip(observed, (p, o) =>
+                    (p.u - o.X) * (p.u - o.X) + (p.v - o.Y) * (p.v - o.Y))
                 .Average()
             );
 

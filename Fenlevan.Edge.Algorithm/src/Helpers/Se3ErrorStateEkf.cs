@@ -243,7 +243,7 @@ namespace Fenlevan.Edge.Algorithm.Helpers
             // Build 6×6 Jacobian:
             // [ I₃    –Sx ]
             // [ 0     I₃ ]
-            var F = (DenseMatrix.CreateIdentity(6) as Matrix<double>).Clone();
+            var F = DenseMatrix.CreateIdentity(6).Clone();
             // Top-right block −[R·dp]ₓ couples the attitude error into the position error; every
             // other block stays identity.
             F.SetSubMatrix(0, 3, -Sx);

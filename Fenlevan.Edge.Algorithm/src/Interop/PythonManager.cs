@@ -118,7 +118,7 @@ public sealed class PythonManager : IDisposable
                     PythonEngine.Shutdown();
                 }
 
-                // Setting to 0 prevents some finalizers from double-freeing if PyNet tries to touch it
+                // Setting to 0 prevents some finalizers from double-freeing if Python.NET tries to touch it
                 MainPythonThreadState = IntPtr.Zero;
             }                    
         }

@@ -61,7 +61,7 @@ public class DefaultPoseEstimator : IPoseEstimator
             iterationsCount: 500,
             reprojectionError: 12.0f,
             confidence: 0.99,
-            flags: 1);
+            flags: (int)PnPFlags.EPNP);
 
         // RANSAC can keep fewer inliers than matches, and fewer than four gives null.
         if (pnpResult == null || pnpResult.Inliers.Count < 4)
@@ -79,18 +79,18 @@ public class DefaultPoseEstimator : IPoseEstimator
         var t = MatrixUtils.GetCameraPositionWorld(R, pnpResult.TranslationVector);
         // A rotation matrix's transpose is its inverse, turning the PnP world-to-camera rotation
         // into the camera's orientation in world.
-        var qR = MatrixUtils.Transpose3x3Matrix(R);
-        var st = new AbsolutePose(t, qR, score);
+        var cameraRotation = MatrixUtils.Transpose3x3Matrix(R);
+        var pose = new AbsolutePose(t, cameraRotation, score);
         // Degenerate solutions can give non-finite values. Those return null instead of a pose.
-        if (!float.IsFinite(st.Translation.X) || !float.IsFinite(st.Translation.Y) || !float.IsFinite(st.Translation.Z))
+        if (!float.IsFinite(pose.Translation.X) || !float.IsFinite(pose.Translation.Y) || !float.IsFinite(pose.Translation.Z))
         {
             return null;
         }
-        if (!float.IsFinite(st.Rotation.X) || !float.IsFinite(st.Rotation.Y) || !float.IsFinite(st.Rotation.Z) || !float.IsFinite(st.Rotation.W))
+        if (!float.IsFinite(pose.Rotation.X) || !float.IsFinite(pose.Rotation.Y) || !float.IsFinite(pose.Rotation.Z) || !float.IsFinite(pose.Rotation.W))
         {
             return null;
         }
-        return st;
+        return pose;
     }
 
     public AbsolutePose? ComputeAbsolutePose(CameraIntrinsic intrinsics, byte[] imageBuffer, int width, int height, int channels)

@@ -93,15 +93,15 @@ public class PointProjector : IPointProjector
       try
       {
         var jacobianShape = jacobian.shape;
-        int j0 = (int)jacobianShape[0];
-        int j1 = (int)jacobianShape[1];
+        int rows = (int)jacobianShape[0];
+        int cols = (int)jacobianShape[1];
 
-        double[,] jacobians = new double[j0, j1];
-        for (int col = 0; col < j0; col++)
+        double[,] jacobians = new double[rows, cols];
+        for (int row = 0; row < rows; row++)
         {
-          for (int row = 0; row < j1; row++)
+          for (int col = 0; col < cols; col++)
           {
-            jacobians[col, row] = (double)jacobian[col][row];
+            jacobians[row, col] = (double)jacobian[row][col];
           }
         }
         result.Jacobian = jacobians;

@@ -38,18 +38,18 @@ public class PoseDriftCorrector
         if (Nodes.Count == 0)
             return;
 
-        PoseNode used = Nodes.Last();
+        PoseNode newest = Nodes.Last();
         // Before the first correction every node qualifies. When no node is newer than the last
         // correction, the newest node is used as the start.
-        PoseNode found = Nodes.Where(x => x.Timestamp > _lastCorrection)
+        PoseNode driftStart = Nodes.Where(x => x.Timestamp > _lastCorrection)
             .OrderBy(x => x.Confidence)
-            .FirstOrDefault() ?? used;
-        int driftStartIndex = Nodes.IndexOf(found);
+            .FirstOrDefault() ?? newest;
+        int driftStartIndex = Nodes.IndexOf(driftStart);
 
         // Drift is measured against the newest pose, which afterwards is set exactly to the
         // corrected pose.
-        Vector3 cameraDrift = correctedPosition - used.Translation;
-        Quaternion cameraRotationDrift = correctedRotation * Quaternion.Inverse(used.Rotation);
+        Vector3 cameraDrift = correctedPosition - newest.Translation;
+        Quaternion cameraRotationDrift = correctedRotation * Quaternion.Inverse(newest.Rotation);
 
         // print the absolute drift amount in a human readable way for debugging
         Console.WriteLine($"Correcting drift: Position={cameraDrift.Length():F3}m, " +
@@ -77,7 +77,7 @@ public class PoseDriftCorrector
                     falloff
                 );
                 // Pre-multiplying applies the drift in world frame, matching how
-                // cameraRotationDrift was built as corrected times inverse(used).
+                // cameraRotationDrift was built as corrected times inverse(newest).
                 Nodes[i].Rotation = scaledDrift * Nodes[i].Rotation; // Apply in reverse order
                                                                      // Normalize the quaternion
                 Nodes[i].Rotation = Quaternion.Normalize(Nodes[i].Rotation);
