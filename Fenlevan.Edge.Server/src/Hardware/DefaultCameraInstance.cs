@@ -201,13 +201,13 @@ public class DefaultCameraInstance : CameraInstance
             if (x >= minX && x <= maxX && y >= minY && y <= maxY)
             {
                 // Components 1 and 2 of each pixel are read as height and forward distance.
-                float fy = _leveledPoints[i * 4 + 1];
-                float fx = _leveledPoints[i * 4 + 2];
+                float height = _leveledPoints[i * 4 + 1];
+                float forwardDistance = _leveledPoints[i * 4 + 2];
 
                 // Pixel must be 0.05m (5cm) beyond the ground height
-                if (fy < _groundHeight - 0.05f && fx <= 1.5f)
+                if (height < _groundHeight - 0.05f && forwardDistance <= 1.5f)
                 {
-                    heightSamples.Add(fy);
+                    heightSamples.Add(height);
                 }
             }
         }

@@ -206,7 +206,7 @@ public class NetworkConnectionMonitor
         var connections = new List<NetworkConnectionInfo>();
         
         // Map the fourth column of each connection to its name for quick lookup
-        var uuidToNameMap = new Dictionary<string, string>();
+        var deviceToConnectionName = new Dictionary<string, string>();
         // The first row is the header; names are split on spaces, so a connection name that
         // contains spaces shifts the columns.
         var connectionLines = connectionList.Split('\n', StringSplitOptions.RemoveEmptyEntries);
@@ -216,8 +216,8 @@ public class NetworkConnectionMonitor
             if (connParts.Length >= 4)
             {
                 var connName = connParts[0];
-                var uuid = connParts[3];
-                uuidToNameMap[uuid] = connName;
+                var connectionDevice = connParts[3];
+                deviceToConnectionName[connectionDevice] = connName;
             }
         }
         
@@ -236,7 +236,7 @@ public class NetworkConnectionMonitor
                 var connection = parts.Length > 3 ? parts[3] : "--";
 
                 // If no connection is listed, look the device up in our mapping
-                if (connection == "--" && uuidToNameMap.TryGetValue(device, out var connectionName))
+                if (connection == "--" && deviceToConnectionName.TryGetValue(device, out var connectionName))
                 {
                     connection = connectionName;
                 }

@@ -51,14 +51,14 @@ public class UserService
         // No tracking since this list is returned for reading only.
         var cached = forceSync ? new List<User>() : await _context.Users.AsNoTracking().ToListAsync(cancellationToken);
         // Cached users with LoggedIn set sort first; users returned from a sync keep server order.
-        return cached.Count > 0 ? cached.OrderByDescending(u => u.LoggedIn).ToList() : await UpdateSitesFromServerAsync(cancellationToken);
+        return cached.Count > 0 ? cached.OrderByDescending(u => u.LoggedIn).ToList() : await UpdateUsersFromServerAsync(cancellationToken);
     }
 
     /// <summary>
     /// Fetches all users from the server, upserts them into the local cache (removing users
     /// no longer present), saves to the database, and returns the fetched list.
     /// </summary>
-    private async Task<List<User>> UpdateSitesFromServerAsync(CancellationToken cancellationToken = default)
+    private async Task<List<User>> UpdateUsersFromServerAsync(CancellationToken cancellationToken = default)
     {
         // Loaded before the fetch so the removal below compares against the pre-sync contents.
         var existingUsers  = await _context.Users.ToListAsync(cancellationToken);

@@ -258,7 +258,7 @@ public partial class AppStateManager(
     }
 
     /// <summary>
-    /// Every state other than StartingIdle is treated as the end of idle.
+    /// Every state other than Static is treated as the end of idle.
     /// </summary>
     private async Task IdleStateManager_MotionStateChanged(VehicleMotionState state)
     {

@@ -223,7 +223,7 @@ namespace Fenlevan.Edge.Server.DBus.Login
         /// several single-property getters, whose values could come from different moments.
         /// </summary>
         public Task<SessionProperties> GetPropertiesAsync()
-         => this.Connection.CallMethodAsync(CreateGetAllPropertiesMessage(__Interface), (Message m, object? s) => ReadMessage_DICTIONARY_SV_SESSIONPROPERTIES((Message)m, (Session)s!), this);
+         => this.Connection.CallMethodAsync(CreateGetAllPropertiesMessage(__Interface), (Message m, object? s) => ReadMessage_DICTIONARY_SV_SESSIONPROPERTIES(m, (Session)s!), this);
         /// <summary>
         /// Subscribes to property changes of this interface only. Each notification is parsed by
         /// ReadMessage_PROPERTIES_SESSIONPROPERTIES into changed values, invalidated names and
@@ -231,7 +231,7 @@ namespace Fenlevan.Edge.Server.DBus.Login
         /// </summary>
         public ValueTask<IDisposable> WatchPropertiesChangedAsync(Action<Exception?, PropertyChanges<SessionProperties>> handler, bool emitOnCapturedContext = true, ObserverFlags flags = ObserverFlags.None)
         {
-            return this.WatchPropertiesChangedAsync(__Interface, (Message m, object? s) => ReadMessage_PROPERTIES_SESSIONPROPERTIES((Message)m, (Session)s!), handler, emitOnCapturedContext, flags);
+            return this.WatchPropertiesChangedAsync(__Interface, (Message m, object? s) => ReadMessage_PROPERTIES_SESSIONPROPERTIES(m, (Session)s!), handler, emitOnCapturedContext, flags);
         }
 
         /// <summary>

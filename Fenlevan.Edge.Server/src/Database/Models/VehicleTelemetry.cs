@@ -66,7 +66,7 @@ public class VehicleTelemetry : ISessionPosition
             }
             else
             {
-                HeadingState = 4;
+                HeadingState = (int)sl.HEADING_STATE.MAG_NOT_AVAILABLE;
             }
 
             if (slSensorData.Value.temperatureSensor.imu_temp != -100)

@@ -83,9 +83,9 @@ public class OnForksLoadDetectionEngine : BackgroundService, ILoadDetectionEngin
                     continue;
                 }
                 
-                var forkHeight = (uint)config.SerialNumber;
+                var serial = (uint)config.SerialNumber;
                 
-                var cameraReady = await _cameraPool.WaitForCameraReady(forkHeight, TimeSpan.FromSeconds(10), stoppingToken);
+                var cameraReady = await _cameraPool.WaitForCameraReady(serial, TimeSpan.FromSeconds(10), stoppingToken);
                 if (!cameraReady) continue;
 
                 
@@ -117,7 +117,7 @@ public class OnForksLoadDetectionEngine : BackgroundService, ILoadDetectionEngin
                     {
                         if (context.Data != null)
                         {
-                            await ProcessFrameAsync(forkHeight, config.ForkHeight.Value, config.ForkRoi, context.Data, eventState);
+                            await ProcessFrameAsync(serial, config.ForkHeight.Value, config.ForkRoi, context.Data, eventState);
                         }
                     }
                     frameCount++;

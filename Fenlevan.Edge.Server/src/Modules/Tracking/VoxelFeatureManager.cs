@@ -336,10 +336,10 @@ public class VoxelFeatureManager(
 			{
 				// Holds the cursor for this request. endCursor is reset so that any page that
 				// fails or comes back empty ends the loop.
-				var hs = endCursor;
+				var after = endCursor;
 				endCursor = null;
 
-				var pageResults = await client.ListSiteVoxelFeatures.ExecuteAsync(voxelMap.SiteId, voxelMap.Id, latestTimestamp, hs, LIMIT, cancellationToken);
+				var pageResults = await client.ListSiteVoxelFeatures.ExecuteAsync(voxelMap.SiteId, voxelMap.Id, latestTimestamp, after, LIMIT, cancellationToken);
 
 				if (pageResults.IsSuccessResult() && pageResults.Data?.SiteVoxelFeatures?.Nodes is not null)
 				{
@@ -433,12 +433,10 @@ public class VoxelFeatureManager(
 
 	private static async Task<bool> DatabaseHasFeaturesAsync(ApplicationDbContext db, VoxelMap voxelMap, CancellationToken cancellationToken)
 	{
-		var cnt = await db.VoxelMapFeatures
+		return await db.VoxelMapFeatures
 			.AsNoTracking()
 			.Where(f => f.VoxelMapId == voxelMap.Id)
 			.AnyAsync(cancellationToken);
-
-		return cnt;
 	}
 	private async Task<VoxelLookup?> CreateLookupFromDatabaseAsync(ApplicationDbContext db, VoxelMap voxelMap, CancellationToken cancellationToken)
 	{

@@ -155,9 +155,9 @@ public class VehicleEventProducer
             var uptime = SystemUptimeHelper.GetSystemUptime();
 
             await CreateEvent(db, appState, VehicleEventType.ApplicationStarted, lastStarted,
-                configure =>
+                e =>
                 {
-                    if (uptime.HasValue) configure.Properties["system_uptime"] = uptime;
+                    if (uptime.HasValue) e.Properties["system_uptime"] = uptime;
                 }, ct);
 
             await appState.Set(c => c.SetIsPoweredOn(true));
@@ -224,9 +224,9 @@ public class VehicleEventProducer
         }
 
         await CreateEvent(db, appState, VehicleEventType.ApplicationStopped, timestamp,
-            configure =>
+            e =>
             {
-                if (isCorrection) configure.Properties["correction"] = "edge";
+                if (isCorrection) e.Properties["correction"] = "edge";
             }, ct);
 
         await appState.Set(c => c.SetIsPoweredOn(false));
