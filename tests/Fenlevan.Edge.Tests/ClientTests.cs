@@ -15,7 +15,7 @@ public class ClientTests
     [Fact]
     public async Task CustomersComeSortedAndVehicleTypesAreStoredWithTheirBundles()
     {
-        foreach (var dir in new[] { "3001", "3002" }.Select(n => "/etc/fenlevan/assetbundles/b7e2c4d1-9f3a-4e08-a1c5-3d6f8b0a" + n).Where(Directory.Exists))
+        foreach (var dir in new[] { "3001", "3002" }.Select(n => Path.Combine(ServerFactory.StateFolder, "assetbundles", "b7e2c4d1-9f3a-4e08-a1c5-3d6f8b0a" + n)).Where(Directory.Exists))
             Directory.Delete(dir, true);
         using var hub = new HubProcess();
         using var factory = new ServerFactory().UseHub(hub);

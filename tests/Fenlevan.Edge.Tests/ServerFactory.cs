@@ -31,13 +31,18 @@ public class ServerFactory : WebApplicationFactory<Fenlevan.Edge.Server.Program>
     }
 
     /// <summary>
+    /// Where the server keeps its state.
+    /// </summary>
+    public const string StateFolder = "/etc/fenlevan";
+
+    /// <summary>
     /// Forgets the registration: the vehicle starts as a new one.
     /// </summary>
     public static void ClearAppState()
     {
         // A machine that never ran the server has no folder to delete from.
-        if (!Directory.Exists("/etc/fenlevan")) return;
-        foreach (var file in new[] { "clientcredentials.json", "appstate.json" }) File.Delete(Path.Combine("/etc/fenlevan", file));
+        if (!Directory.Exists(StateFolder)) return;
+        foreach (var file in new[] { "clientcredentials.json", "appstate.json" }) File.Delete(Path.Combine(StateFolder, file));
     }
 
     /// <summary>

@@ -67,8 +67,8 @@ public class ServerTests
     {
         // A run that ended without its stop event leaves its start's key and a powered-on state.
         var previousStart = Guid.NewGuid();
-        Directory.CreateDirectory("/etc/fenlevan");
-        await File.WriteAllTextAsync("/etc/fenlevan/appstate.json", """{ "IsPoweredOn": true }""");
+        Directory.CreateDirectory(ServerFactory.StateFolder);
+        await File.WriteAllTextAsync(Path.Combine(ServerFactory.StateFolder, "appstate.json"), """{ "IsPoweredOn": true }""");
         try
         {
             using var factory = new ServerFactory();
