@@ -63,6 +63,23 @@ public class ServerTests
     }
 
     [Fact]
+    public async Task StartMigratesAFileWhoseVehicleTypesPredateBundles()
+    {
+        using var factory = new ServerFactory();
+        await using (var older = OpenFile(factory))
+        {
+            await older.GetService<IMigrator>().MigrateAsync("AddVehicleEvents");
+            await older.Database.ExecuteSqlAsync($"INSERT INTO VehicleType (Id, Name) VALUES ({Guid.NewGuid()}, {"Reach truck"})");
+        }
+
+        using var scope = factory.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        Assert.Empty(await context.Database.GetPendingMigrationsAsync());
+        // The types are fetched again, with their bundles, when the table is empty.
+        Assert.Empty(await context.VehicleTypes.ToListAsync());
+    }
+
+    [Fact]
     public async Task StartAfterARunWithoutItsStopEventKeepsTheNewStartsCorrelationKey()
     {
         // A run that ended without its stop event leaves its start's key and a powered-on state.

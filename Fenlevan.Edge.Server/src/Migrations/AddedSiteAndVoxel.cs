@@ -11,9 +11,12 @@ namespace Fenlevan.Edge.Server.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            // Existing VehicleType rows get the all-zero Guid here. The foreign key added at the
-            // end of Up then requires an AssetBundles row with that Id, and AssetBundles starts
-            // out empty.
+            // Existing VehicleType rows would get the all-zero Guid here, which the foreign key
+            // added at the end of Up rejects, as AssetBundles starts out empty. They are the hub's
+            // vehicle types, so they go, and the next vehicleTypes query fetches them again with
+            // their bundles.
+            migrationBuilder.Sql("DELETE FROM VehicleType");
+
             migrationBuilder.AddColumn<Guid>(
                 name: "AssetBundleId",
                 table: "VehicleType",
