@@ -3,6 +3,7 @@ using System.Text;
 using System.Text.Json;
 using Fenlevan.Edge.GraphQL;
 using Fenlevan.Edge.Server.Database;
+using Fenlevan.Edge.Server.Database.Models;
 using Fenlevan.Edge.Server.Modules.Models;
 using Microsoft.AspNetCore.TestHost;
 using Microsoft.EntityFrameworkCore;
@@ -28,6 +29,40 @@ public class ClientTests
         Assert.All(types.EnumerateArray(), t => Assert.True(t.GetProperty("assetBundle").GetProperty("isDownloaded").GetBoolean()));
         using var scope = factory.Services.CreateScope();
         Assert.Equal(2, await scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().VehicleTypes.CountAsync());
+    }
+
+    /// <summary>Half of a file, then a reset connection.</summary>
+    private sealed class BrokenOffStream : MemoryStream
+    {
+        public override async Task CopyToAsync(Stream destination, int bufferSize, CancellationToken cancellationToken)
+        {
+            await destination.WriteAsync(new byte[32 * 1024], cancellationToken);
+            throw new IOException("Connection reset");
+        }
+    }
+
+    private sealed class Answer(Stream body) : HttpMessageHandler
+    {
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
+            Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StreamContent(body) });
+    }
+
+    [Fact]
+    public async Task BundleWhoseDownloadBreaksOffIsFetchedAgain()
+    {
+        var bundle = new AssetBundle(Guid.NewGuid(), "http://127.0.0.1/bundle", "application/octet-stream", "v1");
+        try
+        {
+            await Assert.ThrowsAsync<IOException>(() => bundle.DownloadAsync(new HttpClient(new Answer(new BrokenOffStream()))));
+            Assert.False(bundle.IsDownloaded());
+
+            await bundle.DownloadAsync(new HttpClient(new Answer(new MemoryStream(new byte[64 * 1024]))));
+            Assert.Equal(64 * 1024, bundle.BundleFile.Length);
+        }
+        finally
+        {
+            bundle.BundleFile.Directory!.Delete(true);
+        }
     }
 
     [Fact]

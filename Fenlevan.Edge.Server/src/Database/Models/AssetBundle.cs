@@ -74,11 +74,16 @@ public class AssetBundle : IEquatable<AssetBundle>
         }
 
         using var content = await client.GetStreamAsync(Bundle!.Url, cancellationToken);
-        // FileMode.Create truncates any existing file, and FileShare.Read lets other readers open
-        // it during the copy.
-        using var target = fileInfo.Open(FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
+        // The copy goes to a part file beside it, which takes the bundle's name only once complete,
+        // so a copy that breaks off is not taken as downloaded. FileMode.Create truncates a part
+        // file left by such a copy.
+        var partFile = new FileInfo(fileInfo.FullName + ".part");
+        using (var target = partFile.Open(FileMode.Create, FileAccess.ReadWrite, FileShare.Read))
+        {
+            await content.CopyToAsync(target, cancellationToken);
+        }
 
-        await content.CopyToAsync(target, cancellationToken);
+        partFile.MoveTo(fileInfo.FullName, true);
     }
 
     public override bool Equals(object? obj) => Equals(obj as AssetBundle);
