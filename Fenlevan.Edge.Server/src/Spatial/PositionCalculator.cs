@@ -17,13 +17,13 @@ internal static class PositionCalculator
     public static List<Position> AdjustPositions(List<Position> positions, Position unlocalized, Position localized)
     {
         // The rotation that turns the unlocalized reference orientation into the localized one. If
-        // both are equal, r is the identity and every position comes back unchanged.
+        // both are equal, r is the identity and every position is only moved by the translation.
         var r = Quaternion.Multiply(localized.Rotation, Quaternion.Inverse(unlocalized.Rotation));
 
         var rotatedOrigin = Vector3.Transform(unlocalized.Translation, r);
-        // Makes the unlocalized reference translation a fixed point: t + r·U = U, so positions
-        // rotate about that point, not about the origin.
-        var t = unlocalized.Translation - rotatedOrigin;
+        // Moves the unlocalized reference translation onto the localized one: t + r·U = L, so
+        // positions rotate about that point, not about the origin, and move with it.
+        var t = localized.Translation - rotatedOrigin;
 
         var correctedPositions = new List<Position>(positions.Count);
         foreach (var pos in positions)
