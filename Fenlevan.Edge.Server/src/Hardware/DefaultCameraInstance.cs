@@ -126,8 +126,9 @@ public class DefaultCameraInstance : CameraInstance
                 await Broker.WriteAsync(nextFrame, cancellationToken);
             }
          }
-        catch (Exception)
+        catch (Exception ex)
         {
+            Logger.LogError(ex, "Error occurred collecting frame data");
         }
         finally
         {

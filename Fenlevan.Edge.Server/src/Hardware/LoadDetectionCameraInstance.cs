@@ -121,8 +121,9 @@ public class LoadDetectionCameraInstance : CameraInstance
                 await Broker.WriteAsync(data, cancellationToken);
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            Logger.LogError(ex, "Error occurred collecting frame data");
         }
         finally
         {

@@ -152,8 +152,9 @@ public class OnForksLoadDetectionCameraInstance : CameraInstance
                 await Broker.WriteAsync(frameData, cancellationToken);
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            Logger.LogError(ex, "Error occurred collecting frame data");
             return;
         }
         finally
