@@ -18,7 +18,7 @@ public interface IFrameData
 
     Position Position { get; set; }
 
-    Position UnlocalizedPosition { get; set; }
+    Position? UnlocalizedPosition { get; set; }
 
     bool IsLocalized { get; set; }
 
@@ -58,10 +58,10 @@ public interface IFrameData
     List<DetectedObject> DetectedObjects { get; set; }
 
     /// <summary>
-    /// When true, both Position and UnlocalizedPosition are non-null.
+    /// When true, Position is non-null. UnlocalizedPosition is set only on the frame that first
+    /// localizes, as the pose before the correction.
     /// </summary>
     [MemberNotNullWhen(true, nameof(Position))]
-    [MemberNotNullWhen(true, nameof(UnlocalizedPosition))]
     bool HasPosition { get; }
 
     [MemberNotNullWhen(true, nameof(LeftImage))]
